@@ -1,0 +1,48 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SpriteRenderer))]
+public class FullscreenSprite : MonoBehaviour
+{
+    void Start()
+    {
+        Fill();
+    }
+
+    void OnValidate()
+    {
+        Fill();
+    }
+
+    /// <summary>
+    /// Scales the sprite so the screen's longer axis is covered, centred at world origin; needs an
+    /// orthographic main camera and a sprite.
+    /// </summary>
+    void Fill()
+    {
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+        // Orthographic size is half the view height, so size 5 gives 10 world units tall.
+        float worldScreenHeight = Camera.main.orthographicSize * 2f;
+        Vector2 targetAspectRatio = new Vector2(Camera.main.aspect * worldScreenHeight, worldScreenHeight);
+        Vector2 spriteSizeInUnits = spriteRenderer.sprite.bounds.size;
+
+        // multiply sprite size by current scale for the final units
+        // do this before calculating new scale value.
+        Vector2 newSize = transform.localScale;
+
+        // determine if height or width needs the overflow
+        if (targetAspectRatio.x >= targetAspectRatio.y)
+        {
+            // Example: view 17.8 wide, sprite 8.9 wide, scale 1 becomes scale 2 on both axes,
+            // keeping the sprite's proportions.
+            newSize *= targetAspectRatio.x / spriteSizeInUnits.x;
+        }
+        else
+        {
+            newSize *= targetAspectRatio.y / spriteSizeInUnits.y;
+        }
+
+        // update position and scale
+        transform.position = Vector2.zero;
+        transform.localScale = newSize;
+    }
+}
