@@ -20,11 +20,7 @@ public class DebugLogThis : GameObjectBase
         }
     }
 
-    /// <summary>
-    /// Unity calls Awake and Start, not OnAwakee or OnStart, so these only run if invoked
-    /// explicitly.
-    /// </summary>
-    void OnAwakee()
+    void Awake()
     {
         if (triggerOnAwake)
         {
@@ -32,7 +28,7 @@ public class DebugLogThis : GameObjectBase
         }
     }
 
-    void OnStart()
+    void Start()
     {
         if (triggerOnStart)
         {

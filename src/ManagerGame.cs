@@ -209,7 +209,7 @@ public class ManagerGame : GameObjectBase
 	public void
 		AddMoney(
 			int amount,
-			Transform tSource,
+			Transform tSource = null,
 			string withWord = null)
 	{
 		if (debugThis)

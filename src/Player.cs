@@ -42,8 +42,7 @@ public class Player : GameObjectBase
     {
         lock (singletonLock)
         {
-            // The duplicate check counts ManagerGame objects, not Player objects.
-            var objs = FindObjectsOfType<ManagerGame>();
+            var objs = FindObjectsOfType<Player>();
             if (objs != null && objs.Length > 1 && instance != this)
             {
                 Debug.LogWarning("Destroying duplicate instance game object.", gameObject);

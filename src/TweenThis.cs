@@ -1204,7 +1204,7 @@ public static class TweenThis
     /// fires when X ends and the second when Y ends. No cancel mode is passed, so both use
     /// dontCancel.
     /// </summary>
-    public static void WiggleScaleGrow(GameObject target, float scaleTo, float duration, float delay, System.Action callOnCompleteFirst = null, System.Action callOnCompleteSecond = null)
+    public static void WiggleScaleGrow(GameObject target, float scaleTo = 1.25f, float duration = 0.25f, float delay = 0f, System.Action callOnCompleteFirst = null, System.Action callOnCompleteSecond = null)
     {
         TweenScaleX(target, scaleTo, duration, delay, Eases.comeBack, callOnCompleteFirst);
         // The Y scale starts only after the X scale ends, because its delay is the given delay
@@ -1214,8 +1214,7 @@ public static class TweenThis
     }
 
     /// <summary>
-    /// When the target has tweens, the string built here is never logged. Only the no-tweens case
-    /// reaches Debug.Log.
+    /// Logs the type of every tween on the target, or that it has none.
     /// </summary>
     public static void debugTweensOnThis(GameObject target)
     {
@@ -1227,6 +1226,7 @@ public static class TweenThis
             {
                 x = string.Format("{0} , {1}", x, tempWarrantyDescrs[i].type);
             }
+            Debug.Log(x);
         }
         else
         {

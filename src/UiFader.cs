@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Fades an Image or CanvasGroup alpha to 0 or 1. When a fade ends, the object stays active unless
-/// GetImage's alpha is about 0.
+/// the faded alpha is about 0.
 /// </summary>
 public class UiFader : UiBase
 {
@@ -67,7 +67,7 @@ public class UiFader : UiBase
     void OnComeplete()
     {
         //based on the alpha of the stuff, we toggle the game object state
-        gameObject.SetActive(!Mathf.Approximately(GetImage.color.a, 0f));
+        gameObject.SetActive(!Mathf.Approximately(faderType == FaderTypes.image ? GetImage.color.a : GetCanvasGroup.alpha, 0f));
 
         //call the cached call once, if one was passed in
         if (callOnCompleteCache != null)

@@ -154,11 +154,11 @@ public class UiInputField : UiBase
         if (!ifFail)
         {
             ifFail = (GetValue.Contains(containsValue) == thisState);
-        }
 
-        if (ifFail)
-        {
-            OnFail();
+            if (ifFail)
+            {
+                OnFail();
+            }
         }
 
         return ifFail;

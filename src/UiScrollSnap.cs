@@ -280,7 +280,7 @@ public class UiScrollSnap : UiBase
 						break;
 
 					case UiLayoutElementExtended.LayoutElementExtendedTypes.targetRectTransformPreferredWidth:
-						width = uLayout.targetScreenPreferredWidth.rect.width - uLayout.targetScreenPreferredWidthPadding;
+						width = uLayout.targetScreenPreferredWidth.rect.width + uLayout.targetScreenPreferredWidthPadding;
 						break;
 
 					default:
@@ -344,17 +344,14 @@ public class UiScrollSnap : UiBase
 			{
 				UiLayoutElementExtended uLayout = (UiLayoutElementExtended)layoutElements[currentChildIndex];
 
-				// This reads the horizontal setting even when picking a height, so the
-				// targetRectTransformPreferredHeight case is reached only if the horizontal
-				// setting holds that value.
-				switch (uLayout.LayoutElementExtendedTypesHorizontal)
+				switch (uLayout.LayoutElementExtendedTypesVertical)
 				{
 					case UiLayoutElementExtended.LayoutElementExtendedTypes.none:
 						height = uLayout.preferredHeight;
 						break;
 
 					case UiLayoutElementExtended.LayoutElementExtendedTypes.targetRectTransformPreferredHeight:
-						height = uLayout.targetScreenPreferredHeight.rect.height - uLayout.targetScreenPreferredHeightPadding;
+						height = uLayout.targetScreenPreferredHeight.rect.height + uLayout.targetScreenPreferredHeightPadding;
 						break;
 
 					default:

@@ -20,6 +20,9 @@ public class UiScrollView : UiBase
 
 	void Start()
 	{
+		// This Start hides UiBase's, so the listener is added here.
+		AddEventsToListener();
+
 		if (GetScrollRect.horizontal)
 		{
 			// Each enabled axis gets its own pooled copy of the source scrollbar, so the source

@@ -30,7 +30,7 @@ public class WordCollectionManager : MonoBehaviour
     {
         lock (singletonLock)
         {
-            ManagerGame[] obj = GameObject.FindObjectsOfType<ManagerGame>();
+            WordCollectionManager[] obj = GameObject.FindObjectsOfType<WordCollectionManager>();
             if (obj != null && obj.Length > 1 && instance != this)
             {
                 Debug.LogWarning("Destroying duplicate instance game object.", this.gameObject);

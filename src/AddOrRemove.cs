@@ -1,0 +1,5 @@
+public enum AddOrRemove
+{
+	Add,
+	Remove,
+}
