@@ -53,5 +53,5 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public enum Space { World, Self }
+    public enum Space { Self = 1 }
 }

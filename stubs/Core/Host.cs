@@ -41,7 +41,6 @@ namespace UnityEngine
             Lifecycle.Run("LateUpdate");
             try { StepLayout(); } catch (Exception e) { Debug.LogException(e); }
             Coroutine.ResumeAll(true);
-            Lifecycle.RunDelayedDestroys();
             try { EndFrameInput(); } catch (Exception e) { Debug.LogException(e); }
         }
 
@@ -58,7 +57,6 @@ namespace UnityEngine
         {
             Lifecycle.DestroyAll(true);
             Lifecycle.pendingStart.Clear();
-            Lifecycle.delayed.Clear();
             Coroutine.running.Clear();
             Time.Reset();
             ResetWorld();

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Component> pendingStart = new List<Component>();
-        internal static readonly List<KeyValuePair<Object, double>> delayed = new List<KeyValuePair<Object, double>>();
         internal static GameObject adding;
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
@@ -158,18 +157,6 @@ namespace UnityEngine
                 if (c.live && c.started && !c.destroyed)
                 {
                     Send(c, message);
-                }
-            }
-        }
-
-        internal static void RunDelayedDestroys()
-        {
-            foreach (KeyValuePair<Object, double> d in delayed.ToArray())
-            {
-                if (Time.timeD >= d.Value - 1e-5)
-                {
-                    delayed.Remove(d);
-                    Destroy(d.Key);
                 }
             }
         }

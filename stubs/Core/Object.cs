@@ -60,18 +60,6 @@ namespace UnityEngine
             Lifecycle.Destroy(obj);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0f)
-            {
-                Lifecycle.Destroy(obj);
-            }
-            else if (!IsNull(obj))
-            {
-                Lifecycle.delayed.Add(new KeyValuePair<Object, double>(obj, Time.timeD + t));
-            }
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
@@ -104,16 +92,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Clone(original, null, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
@@ -279,9 +257,5 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)Activator.CreateInstance(typeof(T), true);
-        }
     }
 }

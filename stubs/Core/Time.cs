@@ -41,25 +41,10 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            rng = new System.Random(seed);
-        }
-
-        public static float value
-        {
-            get { return (float)rng.NextDouble(); }
-        }
-
         // The top is left out.
         public static int Range(int minInclusive, int maxExclusive)
         {
             return maxExclusive > minInclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
-        }
-
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
         }
     }
 

@@ -7,8 +7,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = MathF.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Epsilon = float.Epsilon;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
@@ -16,8 +14,6 @@ namespace UnityEngine
         public static float Sin(float f) { return MathF.Sin(f); }
         public static float Cos(float f) { return MathF.Cos(f); }
         public static float Tan(float f) { return MathF.Tan(f); }
-        public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
-        public static float Sqrt(float f) { return MathF.Sqrt(f); }
         public static float Pow(float f, float p) { return MathF.Pow(f, p); }
         public static float Exp(float f) { return MathF.Exp(f); }
         public static float Abs(float f) { return Math.Abs(f); }
@@ -26,21 +22,16 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
-        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
         public static float Round(float f) { return MathF.Round(f, MidpointRounding.ToEven); }
         public static int RoundToInt(float f) { return (int)MathF.Round(f, MidpointRounding.ToEven); }
         public static float Floor(float f) { return MathF.Floor(f); }
-        public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
-        public static float Ceil(float f) { return MathF.Ceiling(f); }
         public static int CeilToInt(float f) { return (int)MathF.Ceiling(f); }
 
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-        public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
 
         /// <summary>Equal within a millionth of the larger magnitude (or a few float epsilons near 0).</summary>
         public static bool Approximately(float a, float b)

@@ -96,11 +96,6 @@ namespace UnityEngine
             return FromAxes(r, u, f);
         }
 
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
-        }
-
         // The rotation whose matrix has the columns r, u, f.
         static Quaternion FromAxes(Vector3 r, Vector3 u, Vector3 f)
         {

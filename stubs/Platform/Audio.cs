@@ -96,7 +96,5 @@ namespace UnityEngine.Audio
     public class AudioMixerGroup : Object
     {
         internal string path;
-
-        public AudioMixer audioMixer { get; internal set; }
     }
 }

@@ -90,7 +90,7 @@ namespace UnityEngine
             var mixer = new AudioMixer { name = name };
             foreach (string path in groupPaths)
             {
-                mixer.groups.Add(new AudioMixerGroup { name = path.Substring(path.LastIndexOf('/') + 1), path = path, audioMixer = mixer });
+                mixer.groups.Add(new AudioMixerGroup { name = path.Substring(path.LastIndexOf('/') + 1), path = path });
             }
             foreach ((string name, float value) exposed in exposedFloats)
             {

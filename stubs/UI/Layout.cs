@@ -14,18 +14,6 @@ namespace UnityEngine
     {
         public int left, right, top, bottom;
 
-        public RectOffset()
-        {
-        }
-
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
-        }
-
         public int horizontal
         {
             get { return left + right; }
@@ -269,8 +257,6 @@ namespace UnityEngine.UI
         public enum Corner
         {
             UpperLeft = 0,
-            UpperRight = 1,
-            LowerLeft = 2,
             LowerRight = 3,
         }
 

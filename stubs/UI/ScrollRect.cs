@@ -14,8 +14,7 @@ namespace UnityEngine.UI
     {
         public enum MovementType
         {
-            Unrestricted,
-            Elastic,
+            Elastic = 1,
             Clamped,
         }
 
@@ -49,12 +48,6 @@ namespace UnityEngine.UI
         {
             get { return vBar; }
             set { Rewire(ref vBar, value, SetVerticalNormalizedPosition); }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return GetNormalized(0); }
-            set { SetNormalized(0, value); }
         }
 
         public float verticalNormalizedPosition

@@ -50,7 +50,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
@@ -114,7 +113,7 @@ namespace UnityEngine
                     continue;
                 }
                 best = d;
-                hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
+                hit = new RaycastHit { point = ray.GetPoint(d), collider = c };
             }
             return hit.collider != null;
         }

@@ -43,17 +43,11 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
-
-        public int width { get; private set; }
-        public int height { get; private set; }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         float pixelsPerUnit;
         Vector2 pivot; // normalised, (0.5, 0.5) is the centre
@@ -70,7 +64,7 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = "" };
+            return new Sprite { rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = "" };
         }
     }
 
@@ -87,7 +81,6 @@ namespace UnityEngine
     /// <summary>A plain Renderer (or MeshRenderer) shows Unity's unit cube.</summary>
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         Material shared;
         [NonSerialized] bool ownsMaterial; // a clone makes its own copy again, as in Unity
 
@@ -119,7 +112,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
 
         protected override Bounds localBounds { get { return sprite != null ? sprite.bounds : new Bounds(Vector3.zero, Vector3.zero); } }
     }
