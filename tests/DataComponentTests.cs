@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Lean;
 using SonicBloom.Koreo;
 using TMPro;
@@ -20,20 +19,6 @@ using Effects = InfoCausesAndEffect.Effects;
 /// </summary>
 public abstract class DataComponentTest : EngineTest
 {
-    protected static void Set(object target, string field, object value)
-    {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return;
-            }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
-
     protected static int Count(string text)
     {
         return Host.Logs.Count(line => line.Contains(text));

@@ -21,6 +21,14 @@ public abstract class EngineTest : IDisposable
         Host.Reset();
     }
 
+    /// <summary>
+    /// Sets a serialized field, private or not, as a scene file does.
+    /// </summary>
+    protected static void Set(object target, string field, object value)
+    {
+        WordFactoryScene.Set(target, field, value);
+    }
+
     protected static bool Logged(string text)
     {
         return Host.Logs.Exists(line => line.Contains(text));

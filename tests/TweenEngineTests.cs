@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -20,11 +19,6 @@ public abstract class TweenEngineTest : EngineTest
     protected static void Near(float expected, float actual, string what = "")
     {
         Assert.True(Math.Abs(expected - actual) < 0.01f, string.Format("{0}: expected {1}, got {2}", what, expected, actual));
-    }
-
-    protected static void SetField(object target, string name, object value)
-    {
-        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
     }
 
     protected static GameObject Child(string name, GameObject parent)
@@ -405,10 +399,10 @@ public class EngineHelperTests : TweenEngineTest
         var ui = canvas.AddComponent<ManagerUi>();
         var play = Child("Play", canvas).AddComponent<UiButton>();
         var logo = Child("Logo", canvas).AddComponent<Image>();
-        SetField(ui, "uiDictionary", new[] { new InfoUiDictionary(), new InfoUiDictionary { valueButton = play }, new InfoUiDictionary { valueImage = logo } });
+        Set(ui, "uiDictionary", new[] { new InfoUiDictionary(), new InfoUiDictionary { valueButton = play }, new InfoUiDictionary { valueImage = logo } });
         var letterA = new Texture2D(8, 8) { name = "letter_A" };
         var letterB = new Texture2D(8, 8) { name = "letter_B" };
-        SetField(ui, "letters", new[] { letterA, letterB });
+        Set(ui, "letters", new[] { letterA, letterB });
 
         Assert.Same(play, ui.GetButton("Play"));
         Assert.Same(logo, ui.GetImage("Logo"));

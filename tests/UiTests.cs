@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Lean;
 using TMPro;
 using UIEventDelegate;
@@ -40,21 +39,6 @@ public class UiTests : EngineTest
     static UiText Text(string name, GameObject parent = null)
     {
         return Ui(name, parent).AddComponent<UiText>();
-    }
-
-    // A serialized field, as the scene file sets it.
-    static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                f.SetValue(target, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : value);
-                return;
-            }
-        }
-        throw new ArgumentException(field);
     }
 
     static Probe Listen(UiBase ui)
