@@ -199,4 +199,15 @@ public static class Common
 
 		return value;
 	}
+
+	/// <summary>
+	/// Returns the colour with only its alpha changed.
+	/// </summary>
+	public static Color
+		WithAlpha(
+			this Color color,
+			float alpha)
+	{
+		return new Color(color.r, color.g, color.b, alpha);
+	}
 }

@@ -314,8 +314,7 @@ public class InfoCausesAndEffect
         {
             case Effects.active: target.SetActive(valueActive);
                 break;
-            // The enabled effect currently applies nothing.
-            case Effects.enabled:
+            case Effects.enabled: target.GetComponent<Behaviour>().enabled = valueEnabled;
                 break;
 
             case Effects.position:

@@ -107,7 +107,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(RectTransform)
-			)?.valueRectTransform;
+			).valueRectTransform;
 	}
 
 	public CanvasGroup
@@ -116,7 +116,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(CanvasGroup)
-		)?.valueCanvasGroup;
+		).valueCanvasGroup;
 	}
 
 	public UiButton
@@ -125,7 +125,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiButton)
-		)?.valueButton;
+		).valueButton;
 	}
 
 	public UiScrollView
@@ -134,7 +134,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiScrollView)
-		)?.valueScrollView;
+		).valueScrollView;
 	}
 
 	public UiSlider
@@ -143,7 +143,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiSlider)
-		)?.valueSlider;
+		).valueSlider;
 	}
 
 	public UiToggle
@@ -152,7 +152,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiToggle)
-		)?.valueToggle;
+		).valueToggle;
 	}
 
 	public UiDropdown
@@ -161,7 +161,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiDropdown)
-		)?.valueDropdown;
+		).valueDropdown;
 	}
 
 	public Image
@@ -170,7 +170,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(Image)
-		)?.valueImage;
+		).valueImage;
 	}
 
 	public RawImage
@@ -179,7 +179,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(RawImage)
-		)?.valueRawImage;
+		).valueRawImage;
 	}
 
 	public UiInputField
@@ -188,7 +188,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiInputField)
-		)?.valueInputField;
+		).valueInputField;
 	}
 
 	public UiStepper
@@ -197,7 +197,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiStepper)
-		)?.valueStepper;
+		).valueStepper;
 	}
 
 	public UiText
@@ -206,7 +206,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiText)
-		)?.valueText;
+		).valueText;
 	}
 
 	public UiToggleGroup
@@ -215,7 +215,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(UiToggleGroup)
-		)?.valueToggleGroup;
+		).valueToggleGroup;
 	}
 
 	public Sprite
@@ -224,7 +224,7 @@ public class ManagerUi : GameObjectBase
 		return GetUiDictionaryEntryById(
 			targetId,
 			typeof(Sprite)
-		)?.valueSprite;
+		).valueSprite;
 	}
 
 	/// <summary>
@@ -254,8 +254,8 @@ public class ManagerUi : GameObjectBase
 	}
 
 	/// <summary>
-	/// Both the id and the type must match; the first match wins. With no match it logs an error and
-	/// returns null, and the typed getters return null too.
+	/// Both the id and the type must match; the first match wins. With no match it returns null, so
+	/// the typed getters then throw.
 	/// </summary>
 	private InfoUiDictionary
 		GetUiDictionaryEntryById(

@@ -312,12 +312,13 @@ public class UiScrollSnap : UiBase
 
 			for (int i = 0; i < currentChildIndex; i++)
 			{
-				returnValue -= GetChildren[i].rect.height + GetSpacing;
+				returnValue += GetChildren[i].rect.height + GetSpacing;
 			}
 
-			// Same centring as the horizontal case. Example: pages 200 high, spacing 10, index 1,
-			// viewport 300, preferred height 200 gives -210 + 50 = -160.
-			returnValue += (GetRectTransform.rect.height - GetCurrentPagePreferredHeight) / 2;
+			// Same centring as the horizontal case, with the sign turned for an axis that points up.
+			// Example: pages 200 high, spacing 10, index 1, viewport 300, preferred height 200 gives
+			// 210 - 50 = 160.
+			returnValue -= (GetRectTransform.rect.height - GetCurrentPagePreferredHeight) / 2;
 
 			if (debugThis)
 			{

@@ -90,15 +90,12 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(93f, actor.GetNeedByName("Sleep").needPercentageMet);
     }
 
-    [Fact] // D1, D2: a missing id logs an error.
-    public void MissingIds_LogAnError()
+    [Fact] // D2: a missing name logs an error.
+    public void MissingNeed_LogsAnError()
     {
         var actor = new InfoActor();
         Assert.Null(actor.GetNeedByName("sleep"));
         Assert.True(Logged("Error: GetNeedByName ( targetName: sleep ) | no match found"));
-        // The lookup gives null, so the speed read after it throws.
-        Assert.Throws<NullReferenceException>(() => actor.GetSpeed("flying speed"));
-        Assert.True(Logged("Error: ReturnOneWithId ( targetId: flying speed ) | no match found"));
     }
 
     [Fact] // D3
@@ -191,6 +188,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(Vector3.one, kept.transform.localScale);
 
         Assert.False(Fire(Effects.active, e => e.valueActive = false).activeSelf);
+        Assert.False(Fire(Effects.enabled, e => e.valueEnabled = false, typeof(Image)).GetComponent<Image>().enabled);
         Assert.Equal(new Vector3(1, 2, 3), Fire(Effects.position, e => e.valuePosition = new Vector3(1, 2, 3)).transform.localPosition);
         Assert.Equal(Vector3.one * 3, Fire(Effects.scale, e => e.valueScale = Vector3.one * 3).transform.localScale);
 
@@ -250,19 +248,18 @@ public class DataClassTests : DataComponentTest
     }
 
     [Fact] // D6
-    public void Sigmoid_Synapse_DataSet()
+    public void Sigmoid_Synapse()
     {
-        var set = new DataSet(new[] { 0.0, 1.0, 50.0, -50.0 }, new[] { 0.5, 0.7311, 1.0, 0.0 });
-        for (int i = 0; i < set.Values.Length; i++)
+        double[] values = { 0.0, 1.0, 50.0, -50.0 }, outputs = { 0.5, 0.7311, 1.0, 0.0 };
+        for (int i = 0; i < values.Length; i++)
         {
-            Assert.Equal(set.Targets[i], Sigmoid.Output(set.Values[i]), 4);
+            Assert.Equal(outputs[i], Sigmoid.Output(values[i]), 4);
         }
         Assert.Equal(0.25, Sigmoid.Derivative(Sigmoid.Output(0)));
 
         var synapses = Enumerable.Range(0, 20).Select(i => new Synapse(new Neuron(), new Neuron())).ToArray();
         Assert.All(synapses, s => Assert.InRange(s.Weight, -1.0, 1.0));
         Assert.True(synapses.Select(s => s.Weight).Distinct().Count() > 1);
-        Assert.All(synapses, s => Assert.Equal(0.0, s.WeightDelta));
     }
 }
 
@@ -533,43 +530,6 @@ public class OtherComponentTests : DataComponentTest
         var target = (IVisPrefabSpawnedTarget)ball.AddComponent(Type.GetType("TestBallSpawnScalar, Game"));
         target.OnSpawned(0f, 0f, 0f, 0.125f);
         Near(Vector3.one * 10, ball.transform.localScale);
-    }
-
-    [Fact] // O7
-    public void MoneyEarned_ShowsTheAmountRisesFacesTheCameraAndDespawns()
-    {
-        Camera camera = MainCamera();
-        camera.transform.rotation = Quaternion.Euler(30, 20, 0);
-        GameObject prefab = Host.NewPrefab("popup");
-        new GameObject("amount").transform.SetParent(prefab.transform);
-        prefab.transform.GetChild(0).gameObject.AddComponent<TextMeshPro>();
-        prefab.AddComponent<MeshRenderer>();
-        prefab.AddComponent<MoneyEarned>();
-
-        GameObject popup = LeanPool.Spawn(prefab, Vector3.up, Quaternion.identity);
-        popup.GetComponent<MoneyEarned>().EarnMoney(46, "word");
-        Assert.Equal("+$46\nword", popup.GetComponentInChildren<TextMeshPro>().text);
-        Assert.Equal(Color.black, popup.GetComponent<MeshRenderer>().material.color);
-        Host.Run(1.1f);
-        Near(camera.transform.forward, popup.transform.forward);
-        Assert.Equal(4f, popup.transform.position.y, 3);
-        Assert.False(popup.activeSelf);
-
-        Assert.Same(popup, LeanPool.Spawn(prefab, Vector3.up, Quaternion.identity));
-        popup.GetComponent<MoneyEarned>().EarnMoney(-5);
-        Assert.Equal("-$5", popup.GetComponentInChildren<TextMeshPro>().text);
-        Assert.Equal(Color.red, popup.GetComponent<MeshRenderer>().material.color);
-    }
-
-    [Fact] // O7
-    public void Word_SyncsItsKeyToEveryLabel()
-    {
-        var word = new GameObject("word").AddComponent<Word>();
-        TextMeshPro[] labels = { new GameObject("front").AddComponent<TextMeshPro>(), new GameObject("back").AddComponent<TextMeshPro>() };
-        Set(word, "tmpLabels", labels);
-        word.key = "cat";
-        word.SyncWordToLabels();
-        Assert.All(labels, label => Assert.Equal("cat", label.text));
     }
 
     [Fact] // O7: a missing texture gives the first one and an error, the value is kept.

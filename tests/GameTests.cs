@@ -312,10 +312,11 @@ public class GameTests : EngineTest
     [Fact]
     public void G14_DebugAndTestSettingsAreReadFromTheScene()
     {
-        Assert.False(s.debug.LogWarningsWithSound);
-        Assert.False(s.test.IsThisTestModeActive(default(TestModes)));
+        WordFactoryScene.Set(s.debug, "logWarningsWithSound", true);
+        Assert.True(ManagerDebug.Instance.LogWarningsWithSound);
+        Assert.False(ManagerTest.Instance.IsThisTestModeActive(default(TestModes)));
         WordFactoryScene.Set(s.test, "testModes", new[] { default(TestModes) });
-        Assert.True(s.test.IsThisTestModeActive(default(TestModes)));
+        Assert.True(ManagerTest.Instance.IsThisTestModeActive(default(TestModes)));
     }
 
     [Fact]

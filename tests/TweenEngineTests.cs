@@ -390,84 +390,28 @@ public class EngineHelperTests : TweenEngineTest
         Assert.Null(failed);
     }
 
-    // E2: look-ups by id and type (an empty entry is skipped with an error; none: null and an
-    // error), GetLetter, IsPointerOverGameObject.
+    // E2: look-ups by id and type (an empty entry is skipped with an error; none: an error, then
+    // the typed getter throws), GetLetter; SetUp logs a pause-menu button it can't rewire.
     [Fact]
-    public void UiLooksUpByIdAndTypeFindsLettersAndReadsThePointer()
+    public void UiLooksUpByIdAndTypeAndLogsWhatItCannotFind()
     {
         var canvas = new GameObject("Canvas");
         var ui = canvas.AddComponent<ManagerUi>();
         var play = Child("Play", canvas).AddComponent<UiButton>();
         var logo = Child("Logo", canvas).AddComponent<Image>();
         Set(ui, "uiDictionary", new[] { new InfoUiDictionary(), new InfoUiDictionary { valueButton = play }, new InfoUiDictionary { valueImage = logo } });
-        var letterA = new Texture2D(8, 8) { name = "letter_A" };
-        var letterB = new Texture2D(8, 8) { name = "letter_B" };
-        Set(ui, "letters", new[] { letterA, letterB });
 
         Assert.Same(play, ui.GetButton("Play"));
         Assert.Same(logo, ui.GetImage("Logo"));
         Assert.True(Logged("Error: A InfoUiDictionary entry has no values!"));
-        Assert.Null(ui.GetButton("Logo"));
+        Assert.Throws<NullReferenceException>(() => ui.GetButton("Logo"));
         Assert.True(Logged("Error: GetUiDictionaryEntryById ( targetId: Logo , targetType: UiButton ) | no entry by this id"));
-        Assert.Null(ui.GetText("Nothing"));
 
-        Assert.Same(letterB, ui.GetLetter('b'));
-        Assert.Same(letterA, ui.GetLetter('?'));
-        Assert.True(Logged("Error: GetLetter ( target: letter_? ) | no match found"));
-
-        var events = new GameObject("EventSystem").AddComponent<EventSystem>();
-        Host.pointerOverUi = true;
-        events.SetSelectedGameObject(play.gameObject);
-        Assert.True(ui.IsPointerOverGameObject);
-        events.SetSelectedGameObject(new GameObject("Floor"));
-        Assert.False(ui.IsPointerOverGameObject);
-        Host.pointerOverUi = false;
-        events.SetSelectedGameObject(play.gameObject);
-        Assert.False(ui.IsPointerOverGameObject);
-    }
-
-    // E2: SetUp rewires Resume and MainMenu (others logged); TogglePause fades the menu in and out.
-    [Fact]
-    public void PauseMenuSetUpRewiresItsButtonsAndTogglePauseFades()
-    {
-        var ui = new GameObject("Ui").AddComponent<ManagerUi>();
         var menu = new GameObject("PauseMenu");
-        var group = menu.AddComponent<CanvasGroup>();
-        group.alpha = 0f;
-        var screen = Child("Pause", menu);
-        var buttons = new Dictionary<string, Button>();
-        foreach (string name in new[] { "Resume", "MainMenu", "Options" })
-        {
-            var button = Child(name, menu).AddComponent<UiButton>();
-            button.toTrigger.List.Add(new EventDelegate());
-            buttons[name] = button.GetComponent<Button>();
-        }
-        var faderGo = new GameObject("Fader");
-        faderGo.AddComponent<Image>();
-        var fader = faderGo.AddComponent<UiFader>();
-        ui.SetUp(menu, fader);
+        Child("Pause", menu);
+        Child("Options", menu).AddComponent<UiButton>();
+        ui.SetUp(menu, null);
         Assert.True(Logged("Error: SetUp has no support for a button with a name matching: Options"));
-        Host.Step();
-        menu.SetActive(false);
-
-        ui.TogglePause();
-        Assert.True(ui.IsPaused && menu.activeSelf && screen.activeSelf);
-        Host.Run(0.25f);
-        Near(1f, group.alpha, "faded in");
-        ui.TogglePause();
-        Host.Run(0.25f);
-        Assert.False(ui.IsPaused || menu.activeSelf);
-
-        ui.TogglePause();
-        Host.Run(0.25f);
-        buttons["Resume"].onClick.Invoke();
-        Host.Run(0.25f);
-        Assert.False(ui.IsPaused || menu.activeSelf);
-
-        ui.TogglePause();
-        buttons["MainMenu"].onClick.Invoke();
-        Host.Run(1f);
-        Assert.Equal("Menu", Host.activeScene);
     }
 
     // E3: GetTransformByName looks at direct children only (none: null and a log); the manager

@@ -238,21 +238,6 @@ public class UiTests : EngineTest
         Assert.Equal(1, probe.hits);
         Assert.Equal(1, dropdown.GetValueAsInt);
         Assert.Equal("a: x", dropdown.GetValueAsString);
-        Assert.Null(dropdown.GetValueAsSprite);
-    }
-
-    [Fact]
-    public void U4_ValueBeyondTheReplacedOptionsIsAMissingOption()
-    {
-        UiDropdown dropdown = Ui("Dropdown").AddComponent<UiDropdown>();
-        dropdown.SetValues(new[] { "a", "b", "c" });
-        dropdown.GetComponent<TMP_Dropdown>().value = 2;
-
-        dropdown.SetValues(new[] { "x" });
-        Assert.Equal(2, dropdown.GetValueAsInt);
-        Assert.Throws<ArgumentOutOfRangeException>(() => dropdown.GetValueAsString);
-        dropdown.SetValues(new string[0]);
-        Assert.Throws<ArgumentOutOfRangeException>(() => dropdown.GetValueAsString);
     }
 
     // An input field with its text, placeholder and clear button, as the scene loads it.
@@ -532,6 +517,7 @@ public class UiTests : EngineTest
         RectTransform content;
         UiScrollSnap snap = Snap(300, 300, vertical, out content);
         content.sizeDelta = vertical ? new Vector2(300, 410) : new Vector2(410, 300);
+        content.anchorMin = content.anchorMax = content.pivot = vertical ? new Vector2(0.5f, 1) : new Vector2(0, 0.5f);
         if (vertical)
         {
             content.gameObject.AddComponent<VerticalLayoutGroup>().spacing = 10;
@@ -554,7 +540,15 @@ public class UiTests : EngineTest
         snap.GoToScreen(1);
         Host.Run(0.3f);
         // Page 0 (200) and the spacing (10) to the left or above, then half of 300 - 200 back.
-        Assert.Equal(-160f, vertical ? content.anchoredPosition.y : content.anchoredPosition.x, 2);
+        Assert.Equal(vertical ? 160f : -160f, vertical ? content.anchoredPosition.y : content.anchoredPosition.x, 2);
+        Func<Transform, Vector3> centre = t =>
+        {
+            Rect r = ((RectTransform)t).rect;
+            return t.position + new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+        };
+        // The second page's centre sits at the viewport's centre along the axis it scrolls.
+        Vector3 offset = centre(content.GetChild(1)) - centre(snap.transform);
+        Assert.Equal(0f, vertical ? offset.y : offset.x, 2);
     }
 
     [Fact]

@@ -52,6 +52,4 @@ namespace UnityEngine
     public sealed class DisallowMultipleComponent : Attribute { }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
-    public enum Space { Self = 1 }
 }

@@ -8,21 +8,19 @@ namespace UnityEngine
     {
         internal const double Frame = 1.0 / 60.0;
         internal static double timeD, unscaledD;
-        static float delta, unscaledDelta;
+        static float delta;
         static int frames;
 
         public static float timeScale = 1f;
         public static float time { get { return (float)timeD; } }
         public static float deltaTime { get { return delta; } }
         public static float unscaledTime { get { return (float)unscaledD; } }
-        public static float unscaledDeltaTime { get { return unscaledDelta; } }
         public static float realtimeSinceStartup { get { return (float)unscaledD; } }
         public static int frameCount { get { return frames; } }
 
         internal static void Advance()
         {
             frames++;
-            unscaledDelta = (float)Frame;
             delta = (float)(Frame * timeScale);
             unscaledD += Frame;
             timeD += Frame * timeScale;
@@ -31,7 +29,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeD = unscaledD = 0;
-            delta = unscaledDelta = 0f;
+            delta = 0f;
             frames = 0;
             timeScale = 1f;
         }

@@ -168,14 +168,15 @@ namespace UnityEngine
             return rotation * direction;
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        // Along the object's own axes, as Unity's default Space.Self.
+        public void Translate(Vector3 translation)
         {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+            position += TransformDirection(translation);
         }
 
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
+        public void Translate(float x, float y, float z)
         {
-            Translate(new Vector3(x, y, z), relativeTo);
+            Translate(new Vector3(x, y, z));
         }
 
         // About the object's own axes, as Unity's default Space.Self.

@@ -35,13 +35,4 @@ namespace UnityEngine
             return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
-
-    // The alpha-swap helper that TweenThis calls on a text colour.
-    public static class ColorExtensions
-    {
-        public static Color WithAlpha(this Color color, float alpha)
-        {
-            return new Color(color.r, color.g, color.b, alpha);
-        }
-    }
 }

@@ -7,16 +7,11 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; private set; }
 
-        public GameObject currentSelectedGameObject { get; private set; }
+        public GameObject currentSelectedGameObject { get; }
 
         public bool IsPointerOverGameObject()
         {
             return Host.pointerOverUi;
-        }
-
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            currentSelectedGameObject = selected;
         }
 
         void OnEnable()

@@ -43,8 +43,8 @@ namespace UnityEngine
             SystemLanguage language;
             string languageName = CultureInfo.CurrentUICulture.EnglishName.Split(' ')[0];
             systemLanguage = Enum.TryParse(languageName, out language) ? language : SystemLanguage.Unknown;
-            unityVersion = "5.6.2f1"; // the Unity version the project's defaults name
-            version = "1.0";
+            unityVersion = "stand-in engine";
+            version = "stand-in build";
             internetReachability = NetworkInterface.GetIsNetworkAvailable()
                 ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
             ReadBattery();

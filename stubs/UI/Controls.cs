@@ -60,18 +60,16 @@ namespace UnityEngine.UI
         {
         }
 
-        public float minValue = 0f;
-        public float maxValue = 1f;
         public SliderEvent onValueChanged = new SliderEvent();
         float v;
 
-        // Kept within minValue..maxValue.
+        // Kept within the default range, 0..1.
         public float value
         {
             get { return v; }
             set
             {
-                float c = Mathf.Clamp(value, minValue, maxValue);
+                float c = Mathf.Clamp01(value);
                 if (c == v)
                 {
                     return;

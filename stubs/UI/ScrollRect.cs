@@ -1,9 +1,9 @@
 // Stand-in for UnityEngine.UI's ScrollRect (Unity can't run here): the content moves within the
 // ScrollRect's own rect (the view); the normalized positions are where the view sits over the
-// content (0 = left/bottom, 1 = right/top). In LateUpdate the content coasts by velocity (slowed by
-// decelerationRate), and a change of the content's position or size fires onValueChanged and moves
-// the scrollbars, whose own changes move the content back. Dragging and the elastic pull are not
-// simulated; movementType, elasticity and scrollSensitivity are held.
+// content (0 = left/bottom, 1 = right/top). In LateUpdate a change of the content's position or size
+// fires onValueChanged and moves the scrollbars, whose own changes move the content back. Dragging,
+// coasting and the elastic pull are not simulated; movementType, elasticity, decelerationRate and
+// scrollSensitivity are held.
 using System;
 using UnityEngine.Events;
 
@@ -31,8 +31,6 @@ namespace UnityEngine.UI
         public float decelerationRate = 0.135f;
         public float scrollSensitivity = 1f;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        // Units a second the content coasts at.
-        public Vector2 velocity;
 
         Scrollbar hBar, vBar;
         [NonSerialized] bool syncing, seen;
@@ -61,9 +59,9 @@ namespace UnityEngine.UI
             get { return new Vector2(GetNormalized(0), GetNormalized(1)); }
         }
 
+        // Nothing coasts here, so there is no movement to stop.
         public void StopMovement()
         {
-            velocity = Vector2.zero;
         }
 
         void SetHorizontalNormalizedPosition(float value)
@@ -124,17 +122,6 @@ namespace UnityEngine.UI
             if (!content)
             {
                 return;
-            }
-            float dt = Time.unscaledDeltaTime;
-            if (velocity != Vector2.zero)
-            {
-                Vector2 v = new Vector2(horizontal ? velocity.x : 0f, vertical ? velocity.y : 0f);
-                content.anchoredPosition += v * dt;
-                velocity = v * Mathf.Pow(decelerationRate, dt);
-                if (velocity.magnitude < 1f)
-                {
-                    velocity = Vector2.zero;
-                }
             }
             Vector2 pos = content.anchoredPosition, size = content.rect.size, view = View.rect.size;
             if (seen && (pos != lastPos || size != lastContentSize || view != lastViewSize))
@@ -205,7 +192,6 @@ namespace UnityEngine.UI
             if (Mathf.Abs(shift) > 0.01f)
             {
                 content.anchoredPosition += axis == 0 ? new Vector2(shift, 0f) : new Vector2(0f, shift);
-                velocity = axis == 0 ? new Vector2(0f, velocity.y) : new Vector2(velocity.x, 0f);
             }
         }
     }

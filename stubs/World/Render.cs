@@ -15,20 +15,17 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
 
         public Material(Shader shader)
         {
-            this.shader = shader;
         }
 
         public Material(Material source)
         {
             name = source.name;
-            shader = source.shader;
             color = source.color;
             mainTexture = source.mainTexture;
             mainTextureOffset = source.mainTextureOffset;
