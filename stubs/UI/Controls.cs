@@ -53,17 +53,12 @@ namespace UnityEngine.UI
     {
     }
 
-    public class Slider : Selectable
+    // Slider's and Scrollbar's value, kept within 0..1.
+    public abstract class UnitValueSelectable<TEvent> : Selectable where TEvent : UnityEvent<float>, new()
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        public SliderEvent onValueChanged = new SliderEvent();
+        public TEvent onValueChanged = new TEvent();
         float v;
 
-        // Kept within the default range, 0..1.
         public float value
         {
             get { return v; }
@@ -80,30 +75,19 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
+    public class Slider : UnitValueSelectable<Slider.SliderEvent>
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+    }
+
+    public class Scrollbar : UnitValueSelectable<Scrollbar.ScrollEvent>
     {
         [Serializable]
         public class ScrollEvent : UnityEvent<float>
         {
-        }
-
-        public ScrollEvent onValueChanged = new ScrollEvent();
-        float v;
-
-        // Kept within 0..1.
-        public float value
-        {
-            get { return v; }
-            set
-            {
-                float c = Mathf.Clamp01(value);
-                if (c == v)
-                {
-                    return;
-                }
-                v = c;
-                onValueChanged.Invoke(c);
-            }
         }
     }
 }
