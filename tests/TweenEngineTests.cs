@@ -391,9 +391,10 @@ public class EngineHelperTests : TweenEngineTest
     }
 
     // E2: look-ups by id and type (an empty entry is skipped with an error; none: an error, then
-    // the typed getter throws), GetLetter; SetUp logs a pause-menu button it can't rewire.
+    // the typed getter throws); SetUp logs a pause-menu button it can't rewire; IsPointerOverGameObject
+    // needs the pointer over UI and a selected UI object.
     [Fact]
-    public void UiLooksUpByIdAndTypeAndLogsWhatItCannotFind()
+    public void UiLooksUpByIdAndTypeLogsWhatItCannotFindAndReadsThePointer()
     {
         var canvas = new GameObject("Canvas");
         var ui = canvas.AddComponent<ManagerUi>();
@@ -412,6 +413,16 @@ public class EngineHelperTests : TweenEngineTest
         Child("Options", menu).AddComponent<UiButton>();
         ui.SetUp(menu, null);
         Assert.True(Logged("Error: SetUp has no support for a button with a name matching: Options"));
+
+        var events = new GameObject("EventSystem").AddComponent<EventSystem>();
+        Host.pointerOverUi = true;
+        events.SetSelectedGameObject(play.gameObject);
+        Assert.True(ui.IsPointerOverGameObject);
+        events.SetSelectedGameObject(new GameObject("Floor"));
+        Assert.False(ui.IsPointerOverGameObject);
+        Host.pointerOverUi = false;
+        events.SetSelectedGameObject(play.gameObject);
+        Assert.False(ui.IsPointerOverGameObject);
     }
 
     // E3: GetTransformByName looks at direct children only (none: null and a log); the manager
