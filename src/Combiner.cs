@@ -65,6 +65,11 @@ public class Combiner : GridObjectBase
                         storedLetters.Remove(currLetter);
                     }
                 }
+                // A word made of stored letters alone leaves the incoming letter to be stored.
+                if (!haveSkipped)
+                {
+                    storedLetters.Add(letter.letterValue);
+                }
             }
         }
 
@@ -140,9 +145,8 @@ public class Combiner : GridObjectBase
         ArrayList result = new ArrayList();
 
         Dictionary<int, ArrayList> wordsByLength = WordCollectionManager.Instance.wordsByLength;
-        // Word lengths stop at the stored count, so a word using every stored letter plus the
-        // incoming one is never checked.
-        for (int i = 2; i <= storedLetters.Count; ++i)
+        // Word lengths run up to the stored count plus the incoming letter.
+        for (int i = 2; i <= storedLetters.Count + 1; ++i)
         {
             // skip if not possible
             if (!wordsByLength.ContainsKey(i)) continue;

@@ -25,14 +25,14 @@ public class FullscreenSprite : MonoBehaviour
         Vector2 targetAspectRatio = new Vector2(Camera.main.aspect * worldScreenHeight, worldScreenHeight);
         Vector2 spriteSizeInUnits = spriteRenderer.sprite.bounds.size;
 
-        // multiply sprite size by current scale for the final units
-        // do this before calculating new scale value.
-        Vector2 newSize = transform.localScale;
+        // The sprite's bounds are unscaled, so the new scale starts from one, not the current
+        // scale, and a second fill gives the same size.
+        Vector2 newSize = Vector2.one;
 
         // determine if height or width needs the overflow
         if (targetAspectRatio.x >= targetAspectRatio.y)
         {
-            // Example: view 17.8 wide, sprite 8.9 wide, scale 1 becomes scale 2 on both axes,
+            // Example: view 17.8 wide, sprite 8.9 wide gives scale 2 on both axes,
             // keeping the sprite's proportions.
             newSize *= targetAspectRatio.x / spriteSizeInUnits.x;
         }

@@ -17,6 +17,14 @@ public class KoreographerEffector : GameObjectBase
             Koreographer.Instance.RegisterForEvents(koreographerEffectorEntries[i].trackEventId, koreographerEffectorEntries[i].TriggerEvent);
         }
     }
+
+    void OnDestroy()
+    {
+        for (int i = 0; i < koreographerEffectorEntries.Length; i++)
+        {
+            Koreographer.Instance.UnregisterForEvents(koreographerEffectorEntries[i].trackEventId, koreographerEffectorEntries[i].TriggerEvent);
+        }
+    }
 }
 
 [System.Serializable]

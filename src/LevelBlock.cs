@@ -10,13 +10,15 @@ public class LevelBlock : LevelBlockBase
     Renderer mRenderer;
 
     /// <summary>
-    /// World-space bounds size, so it already includes the object's scale and rotation.
+    /// World-space bounds size with the object's scale taken out, as EditorSpawnClone and
+    /// EditorMove scale it again.
     /// </summary>
     Vector3 Size
     {
         get
         {
-            return GetRenderer.bounds.size;
+            Vector3 scale = transform.localScale;
+            return Vector3.Scale(GetRenderer.bounds.size, new Vector3(1f / scale.x, 1f / scale.y, 1f / scale.z));
         }
     }
 
@@ -33,8 +35,8 @@ public class LevelBlock : LevelBlockBase
     }
 
     /// <summary>
-    /// The offset is Size along the axis, which EditorSpawnClone then multiplies by localScale
-    /// again; a 2-unit cube scaled 2 moves 4 × 2 = 8.
+    /// The offset is Size along the axis, which EditorSpawnClone multiplies by localScale; a
+    /// 1-unit cube scaled 2 lands its clone 2 away.
     /// </summary>
     public void EditorSpawnUp(Object cloneOf)
     {
@@ -67,7 +69,7 @@ public class LevelBlock : LevelBlockBase
     }
 
     /// <summary>
-    /// Moves by one block size per call, scaled by localScale as well.
+    /// Moves by one rendered block size per call.
     /// </summary>
     public void EditorMoveUp()
     {

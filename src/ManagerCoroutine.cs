@@ -13,14 +13,14 @@ public class ManagerCoroutine : GameObjectBase
 	{
 		lock (ManagerCoroutine.singletonLock) {
 			var managers = FindObjectsOfType<ManagerCoroutine> ();
-			if (managers != null && managers.Length > 1) {
+			if (managers != null && managers.Length > 1 && ManagerCoroutine.instance != null) {
 				if (ManagerCoroutine.instance != this) {
 					Debug.LogWarning ("Destroying duplicate instance game object.", this.gameObject);
 					Destroy (this);
 				}
 			} else {
-				// Instance is set only when no more than one ManagerCoroutine is found, and it
-				// stays null until this Awake runs.
+				// Instance is set when no more than one ManagerCoroutine is found, or none is set
+				// yet, as when two load with the scene.
 				ManagerCoroutine.instance = this;	
 			}
 		}

@@ -23,7 +23,7 @@ public class ManagerDebug : GameObjectBase
 
 			// A second instance removes only this component, not its game object, so other
 			// components on that object keep running.
-			if (managerDebugs != null && managerDebugs.Length > 1 && instance != this)
+			if (managerDebugs != null && managerDebugs.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

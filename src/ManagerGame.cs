@@ -51,7 +51,7 @@ public class ManagerGame : GameObjectBase
 		{
 			ManagerGame[] managerGames = FindObjectsOfType<ManagerGame>();
 
-			if (managerGames != null && managerGames.Length > 1 && instance != this)
+			if (managerGames != null && managerGames.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

@@ -42,7 +42,7 @@ public class ManagerMusic : GameObjectBase
 		{
 			ManagerMusic[] managerMusics = FindObjectsOfType<ManagerMusic>();
 
-			if (managerMusics != null && managerMusics.Length > 1 && instance != this)
+			if (managerMusics != null && managerMusics.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

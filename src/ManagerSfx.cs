@@ -48,7 +48,7 @@ public class ManagerSfx : GameObjectBase
 		{
 			ManagerSfx[] managerSfxes = FindObjectsOfType<ManagerSfx>();
 
-			if (managerSfxes != null && managerSfxes.Length > 1 && instance != this)
+			if (managerSfxes != null && managerSfxes.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

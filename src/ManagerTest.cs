@@ -20,7 +20,7 @@ public class ManagerTest : GameObjectBase
 		{
 			ManagerTest[] managerTests = FindObjectsOfType<ManagerTest>();
 
-			if (managerTests != null && managerTests.Length > 1 && instance != this)
+			if (managerTests != null && managerTests.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

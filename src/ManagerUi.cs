@@ -53,7 +53,7 @@ public class ManagerUi : GameObjectBase
 		{
 			ManagerUi[] managerUis = FindObjectsOfType<ManagerUi>();
 
-			if (managerUis != null && managerUis.Length > 1 && instance != this)
+			if (managerUis != null && managerUis.Length > 1 && instance != null && instance != this)
 			{
 				Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
 				Destroy(this);

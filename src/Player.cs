@@ -43,7 +43,7 @@ public class Player : GameObjectBase
         lock (singletonLock)
         {
             var objs = FindObjectsOfType<Player>();
-            if (objs != null && objs.Length > 1 && instance != this)
+            if (objs != null && objs.Length > 1 && instance != null && instance != this)
             {
                 Debug.LogWarning("Destroying duplicate instance game object.", gameObject);
                 // Only this component is destroyed; its game object stays in the scene.
@@ -96,8 +96,8 @@ public class Player : GameObjectBase
     }
 
     /// <summary>
-    /// Resets all mode buttons to white and closes the build menu, then selects the new mode;
-    /// picking the current mode again toggles it off to Nothing.
+    /// Resets all mode buttons to white, hides the delete banner and closes the build menu, then
+    /// selects the new mode; picking the current mode again toggles it off to Nothing.
     /// </summary>
     public void SetClickActionType(ClickActionTypes target)
     {
@@ -109,6 +109,7 @@ public class Player : GameObjectBase
         GetUi.GetImage("Build").color = Color.white;
         GetUi.GetImage("Rotate").color = Color.white;
         GetUi.GetImage("Delete").color = Color.white;
+        GetUi.GetRectTransform("DeleteMode").gameObject.SetActive(false);
         CloseBuildMenu();
         switch (target)
         {
@@ -157,8 +158,7 @@ public class Player : GameObjectBase
                     priorChangeClickActionType = false;
                     clickActionType = ClickActionTypes.Nothing;
                 }
-                // The delete banner is shown even when Delete is being toggled off.
-                GetUi.GetRectTransform("DeleteMode").gameObject.SetActive(true);
+                GetUi.GetRectTransform("DeleteMode").gameObject.SetActive(priorChangeClickActionType);
                 if (priorChangeClickActionType)
                 {
                     GetUi.GetImage("Delete").color = Color.yellow;
@@ -431,6 +431,7 @@ public class Player : GameObjectBase
                     // Deleting ends delete mode after a single removal; no money is refunded here.
                     LeanPool.Despawn(hit.transform.gameObject);
                     GetUi.GetRectTransform("DeleteMode").gameObject.SetActive(false);
+                    GetUi.GetImage("Delete").color = Color.white;
                     clickActionType = ClickActionTypes.Nothing;
                     break;
 

@@ -15,7 +15,7 @@ public class Treadmill : GridObjectBase
     void OnDrawGizmosSelected()
     {
         //https://marketplace.unity.com/packages/tools/utilities/debug-draw-43840
-        DebugExtension.DrawArrow(transform.position + new Vector3(0,0.6f,0), transform.TransformDirection(moveVector), Color.yellow);
+        DebugExtension.DrawArrow(transform.position + new Vector3(0,0.6f,0), transform.TransformDirection(new Vector3(moveVector.x, 0f, moveVector.y)), Color.yellow);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ public class Treadmill : GridObjectBase
         }
         //https://docs.unity3d.com/ScriptReference/Transform.Translate.html
         //https://docs.unity3d.com/ScriptReference/Transform.TransformDirection.html
-        collisionInfo.transform.Translate(transform.TransformDirection(moveVector) * Time.deltaTime);
+        collisionInfo.transform.Translate(transform.TransformDirection(new Vector3(moveVector.x, 0f, moveVector.y)) * Time.deltaTime, Space.World);
     }
 
     void Update()

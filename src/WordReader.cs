@@ -31,7 +31,7 @@ public class WordCollectionManager : MonoBehaviour
         lock (singletonLock)
         {
             WordCollectionManager[] obj = GameObject.FindObjectsOfType<WordCollectionManager>();
-            if (obj != null && obj.Length > 1 && instance != this)
+            if (obj != null && obj.Length > 1 && instance != null && instance != this)
             {
                 Debug.LogWarning("Destroying duplicate instance game object.", this.gameObject);
                 Destroy(this);
@@ -175,6 +175,7 @@ public class WordCollectionManager : MonoBehaviour
             // once. GetRandomLetter then picks each one with equal odds, whatever its frequency.
             letterArray = new List<char>(letterCount.Keys);
             realLetterArray = letterArray.ToArray();
+            dict = Array.FindAll(allWords, item => item.Length >= 2);
     }
 
     /// <summary>

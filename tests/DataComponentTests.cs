@@ -378,6 +378,8 @@ public class OtherComponentTests : DataComponentTest
         GameObject wide = Backdrop(); // 10 x 2.5 units
         Assert.Equal(Vector3.zero, wide.transform.position);
         Assert.Equal((2f, 2f), (wide.transform.localScale.x, wide.transform.localScale.y));
+        wide.SendMessage("OnValidate"); // an inspector edit fills it again
+        Assert.Equal((2f, 2f), (wide.transform.localScale.x, wide.transform.localScale.y));
         camera.aspect = 0.5f; // 5 x 10 units
         GameObject tall = Backdrop();
         Assert.Equal((4f, 4f), (tall.transform.localScale.x, tall.transform.localScale.y));
@@ -410,14 +412,14 @@ public class OtherComponentTests : DataComponentTest
         block.transform.localScale = Vector3.one * 2; // renders 2 units a side
         block.gameObject.isStatic = true;
         block.EditorMoveUp();
-        Near(new Vector3(0, 4, 0), block.transform.position);
+        Near(new Vector3(0, 2, 0), block.transform.position);
 
         GameObject prefab = Host.NewPrefab("Block");
         prefab.AddComponent<LevelBlock>();
         block.EditorSpawnRight(prefab);
         Transform clone = level.transform.GetChild(1);
         Assert.Equal("Block", clone.name);
-        Near(new Vector3(4, 4, 0), clone.position);
+        Near(new Vector3(2, 2, 0), clone.position);
         Assert.Equal(Vector3.one * 2, clone.localScale);
         Assert.True(clone.gameObject.isStatic);
 

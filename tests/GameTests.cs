@@ -154,6 +154,8 @@ public class GameTests : EngineTest
         Generator generator = Spawn(s.generator, -2f, 2f).GetComponent<Generator>();
         Host.Run(3.05f);
         Assert.Equal(s.words.GetAllLetters, generator.GetTargetValueOptions);
+        string random = s.words.GetRandomWord;
+        Assert.Contains(s.words.wordsByLength[random.Length].Cast<WordContainer>(), w => w.word == random);
         Do("at -2 0.9 2", "click");
         TMP_Dropdown dropdown = s.dropdown.GetComponent<TMP_Dropdown>();
         Assert.True(s.ui.GetCanvasGroup("GeneratorSelection").gameObject.activeSelf);
@@ -189,6 +191,11 @@ public class GameTests : EngineTest
         belt.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         Host.Run(0.25f);
         Near(new Vector3(0.5f, 0.75f, 1.75f), letter.transform.position);
+        // A turned letter goes the belt's way; the second component of moveVector is the belt's z.
+        letter.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+        Set(belt.GetComponent<Treadmill>(), "moveVector", new Vector2(0f, 1f));
+        Host.Run(0.25f);
+        Near(new Vector3(0.75f, 0.75f, 1.75f), letter.transform.position);
     }
 
     [Fact]
@@ -216,6 +223,14 @@ public class GameTests : EngineTest
         Drop('z', new Vector3(0f, 0.75f, 0f));
         Host.Step();
         Assert.Equal("Log: stored letters   [w,z,]", Host.Logs.Last(l => l.Contains("stored letters")));
+        // Every stored letter and the incoming one: a word as long as the store plus one.
+        Spawn(s.combiner, 0f, 4f);
+        foreach (char c in "quiz")
+        {
+            Drop(c, new Vector3(0f, 0.75f, 4f));
+            Host.Step();
+        }
+        Assert.True(Logged("built word   quiz"));
     }
 
     [Fact]
@@ -352,6 +367,20 @@ public class GameTests : EngineTest
         Assert.Same(s.player, Player.Instance);
         Assert.Same(s.words, WordCollectionManager.Instance);
         Assert.Same(s.game, ManagerGame.Instance);
+        // Two that load with the scene: the first stays, the second removes itself.
+        Host.Reset();
+        foreach (Type type in singletons)
+        {
+            var scene = new GameObject("Scene");
+            scene.SetActive(false);
+            new GameObject("First").transform.SetParent(scene.transform);
+            new GameObject("Second").transform.SetParent(scene.transform);
+            Component first = scene.transform.GetChild(0).gameObject.AddComponent(type);
+            Component second = scene.transform.GetChild(1).gameObject.AddComponent(type);
+            scene.SetActive(true);
+            Assert.True(first, type.Name);
+            Assert.False(second, type.Name);
+        }
     }
 
     [Fact]

@@ -52,4 +52,6 @@ namespace UnityEngine
     public sealed class DisallowMultipleComponent : Attribute { }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public enum Space { World, Self }
 }

@@ -38,6 +38,14 @@ namespace SonicBloom.Koreo
             list.Add(callback);
         }
 
+        public void UnregisterForEvents(string eventId, KoreographyEventCallback callback)
+        {
+            if (callbacks.TryGetValue(eventId, out List<KoreographyEventCallback> list))
+            {
+                list.Remove(callback);
+            }
+        }
+
         // Host only (through Host.LoadKoreography): replaces the track and restarts play time.
         internal void Load((float time, string eventId)[] marks)
         {
