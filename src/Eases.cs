@@ -14,7 +14,7 @@ public static class Eases
 	/// <summary>
 	/// Mirror of flat, running 1 down to 0.
 	/// </summary>
-	public static AnimationCurve flatOut 			= new AnimationCurve(new Keyframe(0.0f, 1.0f, 0.0f, 1.0f), new Keyframe(1.0f, 0.0f, 1.0f, 0.0f)) ;
+	public static AnimationCurve flatOut 			= new AnimationCurve(new Keyframe(0.0f, 1.0f, 0.0f, -1.0f), new Keyframe(1.0f, 0.0f, -1.0f, 0.0f)) ;
 	/// <summary>
 	/// Zero slope at the start and slope 2 at the end give a slow start and a fast finish.
 	/// </summary>

@@ -135,12 +135,14 @@ public class Tweener : GameObjectBase
     /// </summary>
     public void SetValuesToThese(Tweener fromThis, bool triggerAfter)
     {
-        // Only these fields are copied. cancelIfTweening, OnCompleteEvents, targetCG, targetT,
-        // targetVector2, mSlider and link keep this tweener's own values. targetSpline and ease
-        // are reference types, so both tweeners share the same array and curve afterwards.
+        // Only these fields are copied. cancelIfTweening, OnCompleteEvents and link keep this
+        // tweener's own values. targetSpline and ease are reference types, so both tweeners share
+        // the same array and curve afterwards.
         triggerType = fromThis.triggerType;
         targetGo = fromThis.targetGo;
         targetRt = fromThis.targetRt;
+        targetCG = fromThis.targetCG;
+        targetT = fromThis.targetT;
         duration = fromThis.duration;
         delay = fromThis.delay;
         ease = fromThis.ease;
@@ -148,9 +150,11 @@ public class Tweener : GameObjectBase
         targetFloat = fromThis.targetFloat;
         targetColor = fromThis.targetColor;
         targetVector3 = fromThis.targetVector3;
+        targetVector2 = fromThis.targetVector2;
         targetSpline = fromThis.targetSpline;
         targetSplineOrient = fromThis.targetSplineOrient;
         mLayoutElementData = fromThis.mLayoutElementData;
+        mSlider = fromThis.mSlider;
         onEnabled = fromThis.onEnabled;
         // triggerAfter starts the tween straight away, whatever onEnabled says.
         if(triggerAfter)
@@ -176,8 +180,16 @@ public class Tweener : GameObjectBase
     public void Cancel()
     {
         // LeanTween.cancel on a GameObject stops every tween on that object, including ones this
-        // component did not start. The Rt, CanvasGroup and text targets are not looked at here.
+        // component did not start. The Rt, CanvasGroup and text targets tween on their own objects,
+        // so those are cancelled too.
         LeanTween.cancel(GetTargetGo);
+        foreach (Component target in new Component[] { targetRt, targetCG, targetT })
+        {
+            if (target)
+            {
+                LeanTween.cancel(target.gameObject);
+            }
+        }
     }
 
     public void TriggerTweener()

@@ -261,8 +261,7 @@ public class UiScrollSnap : UiBase
 			float width = 0;
 
 			// Requires layoutElements to line up index for index with the children; a child
-			// without a LayoutElement is skipped by ReSyncChildren, which shifts every later
-			// entry.
+			// without a LayoutElement has a null entry there, which cannot be read.
 			System.Type uLayoutType = layoutElements[currentChildIndex].GetType();
 
 			if (uLayoutType == typeof(LayoutElement))
@@ -476,7 +475,7 @@ public class UiScrollSnap : UiBase
 
 	public void AddChild(RectTransform target)
 	{
-		// A duplicate is ignored. A null LayoutElement is still appended here, unlike
+		// A duplicate is ignored. A null LayoutElement is still appended here, as in
 		// ReSyncChildren, so the two arrays stay the same length.
 		if (Common.DoesThisArrayContainThisValue(rtChildren, target))
 		{
@@ -617,11 +616,10 @@ public class UiScrollSnap : UiBase
 
 			if (LayoutElements)
 			{
+				// A child without a LayoutElement adds null, as in AddChild, so the entries stay in
+				// line with rtChildren.
 				LayoutElement uLayoutElement = uTransform.GetComponent<LayoutElement>();
-				if (uLayoutElement)
-				{
-					layoutElements = Common.ReturnThisArrayWithThisAdded(layoutElements, uLayoutElement);
-				}
+				layoutElements = Common.ReturnThisArrayWithThisAdded(layoutElements, uLayoutElement);
 			}
 
 		}
@@ -806,10 +804,9 @@ public class UiScrollSnap : UiBase
 			Debug.Log(string.Format("{0} | OnEndDrag", name), gameObject);
 		}
 
-		// Runs the done callbacks and StopMovement before snapping, so the drag's inertia does not
-		// fight the tween. Handlers therefore fire twice per drag: once here and once when the
-		// tween ends.
-		OnDoneMoving();
+		// Stops the drag's inertia before snapping, so it does not fight the tween. The done
+		// callbacks run once, when the tween ends.
+		GetScrollRect.StopMovement();
 
 		RectTransform target = GetRectTransformClosestToCenter;
 		GoToRectTransform(target, false);

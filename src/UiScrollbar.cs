@@ -31,7 +31,7 @@ public class UiScrollbar : UiBase
             return;
         }
 
-        // Hidden until the first scroll; only Always skips this and the listener.
+        // Hidden until the first scroll (Never: for good); only Always skips this and the listener.
         GetCanvasGroup.alpha = 0;
         GetScrollbar.onValueChanged.AddListener(OnValueChange);
     }
@@ -56,7 +56,7 @@ public class UiScrollbar : UiBase
             Debug.Log(string.Format("OnValueChange ( newValue: {0} )", newValue), gameObject);
         }
 
-        if (displayStyle == DisplayStyles.Always)
+        if (displayStyle != DisplayStyles.WhileMoving)
         {
             return;
         }

@@ -134,8 +134,10 @@ public class UiStepper : UiBase
 		if(debugThis){ Debug.Log( string.Format( "SetToAltValues ( targetIndex: {0} , sendMsg: {1} )" , targetIndex , sendMsg ) , gameObject ); }
 
 		values = altValues[targetIndex].values;
-		// The array is swapped regardless; the text refresh and event run only when the alt's
-		// index fits the new array, so the default -1 leaves the display as it was.
+		// The array is swapped regardless and the index kept within it; the text refresh and event
+		// run only when the alt's index fits the new array, so the default -1 leaves the display as
+		// it was.
+		valueIndex = Mathf.Min( valueIndex , values.Length - 1 );
 		if( altValues[targetIndex].valueIndex > -1 && altValues[targetIndex].valueIndex < values.Length )
 		{
 			SetValue( altValues[targetIndex].valueIndex , sendMsg );

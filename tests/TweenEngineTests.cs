@@ -272,18 +272,29 @@ public class TweenerTests : TweenEngineTest
         source.duration = 2f;
         var copy = new GameObject("Copy").AddComponent<Tweener>();
         copy.SetValuesToThese(source, true);
+        // A looping copy of a Vector2 tween on another object's RectTransform.
+        var panel = new GameObject("Panel").AddComponent<RectTransform>();
+        source.triggerType = TriggerTypes.TweenAnchoredPosition;
+        source.targetRt = panel;
+        source.targetVector2 = new Vector2(8f, 0f);
+        source.loop = true;
+        var slide = new GameObject("Slide").AddComponent<Tweener>();
+        slide.SetValuesToThese(source, true);
 
         Host.Run(0.5f);
         Near(1f, spinner.transform.localScale.x, "first pass");
         Host.Run(0.75f);
         Near(0.5f, spinner.transform.localScale.x, "second pass");
         Near(3.75f, box.transform.position.x, "copied tween");
+        Near(5f, panel.anchoredPosition.x, "copied Vector2");
 
         UnityEngine.Object.Destroy(loop);
         UnityEngine.Object.Destroy(copy);
+        UnityEngine.Object.Destroy(slide);
         Host.Run(2f);
         Near(0.5f, spinner.transform.localScale.x, "loop cancelled");
         Near(3.75f, box.transform.position.x, "copy cancelled");
+        Near(5f, panel.anchoredPosition.x, "RectTransform tween cancelled");
     }
 }
 

@@ -352,6 +352,8 @@ public class UiTests : EngineTest
         UiScrollbar bar = Ui("Bar").AddComponent<UiScrollbar>();
         UiScrollbar always = Ui("Always").AddComponent<UiScrollbar>();
         always.displayStyle = UiScrollbar.DisplayStyles.Always;
+        UiScrollbar never = Ui("Never").AddComponent<UiScrollbar>();
+        never.displayStyle = UiScrollbar.DisplayStyles.Never;
         Host.Step();
         Assert.Equal(0f, bar.GetCanvasGroup.alpha);
 
@@ -359,9 +361,11 @@ public class UiTests : EngineTest
         {
             bar.GetScrollbar.value = i / 40f;
             always.GetScrollbar.value = i / 40f;
+            never.GetScrollbar.value = i / 40f;
             Host.Step();
         }
         Assert.Equal(0.75f, bar.GetCanvasGroup.alpha, 3);
+        Assert.Equal(0f, never.GetCanvasGroup.alpha);
         Host.Run(0.1f);
         Assert.Equal(0.75f, bar.GetCanvasGroup.alpha, 3);
         Host.Run(0.3f);
@@ -442,6 +446,11 @@ public class UiTests : EngineTest
         Assert.Equal(0, stepper.GetIndexOfThisValue("missing"));
         stepper.SetInteractable(false);
         Assert.All(stepper.GetComponentsInChildren<Button>(), b => Assert.False(b.interactable));
+
+        // The alt list is shorter than the index: the index moves to its last value.
+        stepper.SetValues(new[] { "a", "b", "c" }, 2, false);
+        stepper.SetToAltValues(0, false);
+        Assert.Equal("8", stepper.GetValueAsString);
     }
 
     [Fact]
@@ -507,6 +516,18 @@ public class UiTests : EngineTest
         Assert.False(extra.gameObject.activeSelf);
         Assert.Empty(snap.GetChildren);
         Assert.Equal(0, snap.GetCurrentChildIndex);
+
+        // A page without a layout element before two with one: the third still gets its own.
+        Host.Step();
+        Ui("Bare", content.gameObject, 300, 300);
+        for (int i = 0; i < 2; i++)
+        {
+            Ui("Page", content.gameObject).AddComponent<LayoutElement>().preferredWidth = 300;
+        }
+        Host.Step();
+        snap.GoToScreen(2);
+        Host.Run(0.3f);
+        Assert.Equal(-550f, content.anchoredPosition.x, 2);
     }
 
     [Theory]
