@@ -171,7 +171,7 @@ namespace UnityEngine
         // Along the object's own axes, as Unity's default Space.Self.
         public void Translate(Vector3 translation)
         {
-            position += TransformDirection(translation);
+            Translate(translation, Space.Self);
         }
 
         public void Translate(Vector3 translation, Space relativeTo)
