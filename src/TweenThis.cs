@@ -1220,13 +1220,13 @@ public static class TweenThis
     {
         if (IsThisTweening(target))
         {
-            var tempWarrantyDescrs = LeanTween.descriptions(target);
-            string x = string.Format("{0}'s Tweens are", target.name);
-            for (int i = 0; i < tempWarrantyDescrs.Length; i++)
+            var descriptions = LeanTween.descriptions(target);
+            string message = string.Format("{0}'s Tweens are", target.name);
+            for (int i = 0; i < descriptions.Length; i++)
             {
-                x = string.Format("{0} , {1}", x, tempWarrantyDescrs[i].type);
+                message = string.Format("{0} , {1}", message, descriptions[i].type);
             }
-            Debug.Log(x);
+            Debug.Log(message);
         }
         else
         {

@@ -18,12 +18,12 @@ public class UiButton : UiBase
         base.AddEventsToListener();
 
         // Div Container
-        Button tempEvent = GetComponent<Button>();
+        Button uButton = GetComponent<Button>();
 
         // Add Event - OnClick
-        tempEvent.onClick.AddListener( Trigger_UiBaseEvents );
+        uButton.onClick.AddListener( Trigger_UiBaseEvents );
         // Ignores blockTrigger. With the Wiggle effect also set, the wiggle plays twice per click.
-        tempEvent.onClick.AddListener( OnSelect );
+        uButton.onClick.AddListener( OnSelect );
     }
 
     void OnSelect()

@@ -678,22 +678,21 @@ public class UiScrollSnap : UiBase
 		currentChildIndex = indexValue;
 
 		// history
-		bool doesAlreadyExist = false;
+		bool isNewPage = false;
 		if (rtHistory.Length > 0)
 		{
 			// A page is added to history only when it differs from the last entry, so repeated
-			// snaps to the same page do not stack up. Despite the name, doesAlreadyExist being
-			// true means the page should be added.
+			// snaps to the same page do not stack up.
 			if (rtHistory[rtHistory.Length - 1] != GetCurrentPage)
 			{
-				doesAlreadyExist = true;
+				isNewPage = true;
 			}
 		}
 		else
 		{
-			doesAlreadyExist = true;
+			isNewPage = true;
 		}
-		if (doesAlreadyExist)
+		if (isNewPage)
 		{
 			if (keepHistory)
 			{
