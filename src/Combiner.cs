@@ -104,8 +104,7 @@ public class Combiner : GridObjectBase
             Word newWord = LeanPool.Spawn(goWord, tOutput.position, Quaternion.identity, GetGame.GetDynamicParent).GetComponent<Word>();
             newWord.key = word;
             // Score is the word's own value plus 10 per letter; a 4-letter word worth 6 scores 46.
-            int value = WordCollectionManager.Instance.WordValue(word) + (10 * word.Length);
-            newWord.value = value;
+            newWord.value = WordCollectionManager.Instance.WordValue(word) + (10 * word.Length);
             newWord.SyncWordToLabels();
 
             GetSfx.PlaySound(Sounds.increase, false, 1);

@@ -37,24 +37,21 @@ public class ManagerCoroutine : GameObjectBase
 			return null;
 		}
 
-		CoroutinePackEntry result = null;
-
 		for (int i = 0; i < this.coroutinePacks.Length; i++) {
 			if (this.coroutinePacks [i].target == forThis) {
 				return this.coroutinePacks [i];
 			}
 		}
 
-		return result;
+		return null;
 	}
 
 	void OnStartCoroutine ( IEnumerator thisCoroutine , GameObject goTarget )
 	{
 		var target = GetCoroutinePackEntry (goTarget);
 		if (target == null) {
-			var newCoroutinePackEntry = new CoroutinePackEntry ();
-			newCoroutinePackEntry.target = goTarget;
-			target = newCoroutinePackEntry;
+			target = new CoroutinePackEntry ();
+			target.target = goTarget;
 			// The new entry gets its first coroutine before it joins the array, so stored entries
 			// are never empty.
 			target.AddThisCoroutine (thisCoroutine);
@@ -127,16 +124,12 @@ public class ManagerCoroutine : GameObjectBase
 	{
 		// Runs on this manager, so destroying target does not stop it; target only keys the
 		// bookkeeping.
-		var coroutine = WaitAndTriggerEx (secondsToWait, onDone);
-		var result = StartThisCoroutine (coroutine, target);
-		return result;
+		return StartThisCoroutine (WaitAndTriggerEx (secondsToWait, onDone), target);
 	}
 
 	public IEnumerator WaitAndTriggers (float secondsToWait, Action[] onDones, GameObject target)
 	{
-		var coroutine = WaitAndTriggerEx (secondsToWait, onDones);
-		var result = StartThisCoroutine (coroutine, target);
-		return result;
+		return StartThisCoroutine (WaitAndTriggerEx (secondsToWait, onDones), target);
 	}
 
 	public void StopThisCoroutine (IEnumerator thisCoroutine , GameObject target)

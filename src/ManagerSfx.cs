@@ -271,7 +271,7 @@ public class ManagerSfx : GameObjectBase
 			// 0.25 s.
 			if (soundClip.length < duration)
 			{
-				duration = soundClip.length - soundClip.length * 1f / 3f;
+				duration = soundClip.length - soundClip.length / 3f;
 			}
 
 			TweenThis.TweenValue(

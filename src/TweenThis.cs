@@ -1209,8 +1209,8 @@ public static class TweenThis
         TweenScaleX(target, scaleTo, duration, delay, Eases.comeBack, callOnCompleteFirst);
         // The Y scale starts only after the X scale ends, because its delay is the given delay
         // plus one duration. Example: delay 0.2 and duration 0.5 run X from 0.2 to 0.7 and Y from
-        // 0.7 to 1.2. Dividing by 1f leaves the duration unchanged.
-        TweenScaleY(target, scaleTo, duration, delay + duration / 1f, Eases.comeBack, callOnCompleteSecond);
+        // 0.7 to 1.2.
+        TweenScaleY(target, scaleTo, duration, delay + duration, Eases.comeBack, callOnCompleteSecond);
     }
 
     /// <summary>

@@ -149,8 +149,7 @@ public class UiBase : GameObjectBase
                 break;
 
             case ChangeEffectTypes.Wiggle:
-                GameObject go = gameObject;
-                TweenThis.WiggleScaleGrow( go );
+                TweenThis.WiggleScaleGrow( gameObject );
                 break;
 
             // Only reached by an enum value cast from an undefined number.

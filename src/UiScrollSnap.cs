@@ -161,8 +161,7 @@ public class UiScrollSnap : UiBase
 	{
 		get
 		{
-			float spacing = GetControllerScrollSnapType == ControllerScrollSnapTypes.horizontal ? GetHorizontalLayoutGroup.spacing : GetVerticalLayoutGroup.spacing;
-			return spacing;
+			return GetControllerScrollSnapType == ControllerScrollSnapTypes.horizontal ? GetHorizontalLayoutGroup.spacing : GetVerticalLayoutGroup.spacing;
 		}
 	}
 
@@ -666,9 +665,6 @@ public class UiScrollSnap : UiBase
 		{
 			Debug.Log(string.Format("{0} | GoToScreen ( indexValue: {1} )", name, indexValue));
 		}
-
-		// moveHasChanged is worked out but never read.
-		bool moveHasChanged = currentChildIndex != indexValue;
 
 		// Set to false only in OnDoneMoving.
 		isTweeningToNewPage = currentChildIndex != indexValue;

@@ -171,8 +171,6 @@ public class UiToggleGroup : UiBase
 	{
 		if(debugThis){ Debug.Log( "OnChange" , gameObject ); }
 
-		int thisValue = GetValueAsInt + 1;
-
 		for( int i = 0 ; i < toggleGroupElements.Length ; i++ )
 		{
 			var thisToggle = toggleGroupElements[i];

@@ -116,14 +116,13 @@ public class WordCollectionManager : MonoBehaviour
 
     private void ProcessInput(string[] allWords)
     {
-        foreach(string item in allWords)
+        foreach(string word in allWords)
         {
             // Entries shorter than two characters, such as blank lines, are skipped.
-            if(item.Length < 2)
+            if(word.Length < 2)
             {
                 continue;
             }
-            string word = item;
             Dictionary<char, int> letterCount = new Dictionary<char, int>();
             foreach(char c in word.ToCharArray())
             {
