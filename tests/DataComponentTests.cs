@@ -42,10 +42,10 @@ public abstract class DataComponentTest : EngineTest
     }
 }
 
-/// <summary>D1-D6: the data classes.</summary>
+/// <summary>The data classes.</summary>
 public class DataClassTests : DataComponentTest
 {
-    [Fact] // D1: death on every change that leaves health at or below zero, revive only on crossing.
+    [Fact] // Death on every change that leaves health at or below zero, revive only on crossing.
     public void InfoEntity_ChangeHealth_DiesAtOrBelowZeroAndRevivesOnCrossing()
     {
         var entity = new InfoEntity { health = 10 };
@@ -63,7 +63,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal((17, 2, 1), (entity.health, deaths, revives));
     }
 
-    [Fact] // D1
+    [Fact]
     public void InfoEntity_InventorySpeedsAndTags()
     {
         var entity = new InfoEntity { tags = new[] { "Hero" } };
@@ -81,7 +81,7 @@ public class DataClassTests : DataComponentTest
         Assert.True(Logged("Error: id goes here... | ContainsTag | why u check for empty string!?!"));
     }
 
-    [Fact] // D2
+    [Fact]
     public void InfoActor_AveragesNeeds()
     {
         var actor = new InfoActor();
@@ -90,7 +90,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(93f, actor.GetNeedByName("Sleep").needPercentageMet);
     }
 
-    [Fact] // D2: a missing name logs an error.
+    [Fact] // A missing name logs an error.
     public void MissingNeed_LogsAnError()
     {
         var actor = new InfoActor();
@@ -98,7 +98,7 @@ public class DataClassTests : DataComponentTest
         Assert.True(Logged("Error: GetNeedByName ( targetName: sleep ) | no match found"));
     }
 
-    [Fact] // D3
+    [Fact]
     public void InfoDeck_DrawsFromTheTopAndAddsToTheBottom()
     {
         var deck = new InfoDeck();
@@ -118,7 +118,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(before.OrderBy(s => s), after.OrderBy(s => s));
     }
 
-    [Fact] // D4: each cause against what the host says of this machine, under each comparor.
+    [Fact] // Each cause against what the host says of this machine, under each comparor.
     public void InfoCausesAndEffect_PassesForEachCauseAndComparor()
     {
         Host.isEditor = true;
@@ -170,7 +170,7 @@ public class DataClassTests : DataComponentTest
         }
     }
 
-    [Fact] // D4: each effect lands on its target, and none while the cause fails.
+    [Fact] // Each effect lands on its target, and none while the cause fails.
     public void InfoCausesAndEffect_AppliesEachEffect()
     {
         GameObject Fire(Effects effect, Action<InfoCausesAndEffect> set, params Type[] parts)
@@ -227,7 +227,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(1, Count("Log: Test (tester)"));
     }
 
-    [Fact] // D5
+    [Fact]
     public void InfoUiDictionary_LastSetFieldWins_AndAnEmptyEntryLogs()
     {
         var entry = new InfoUiDictionary
@@ -247,7 +247,7 @@ public class DataClassTests : DataComponentTest
         Assert.Equal(2, Count("Error: A InfoUiDictionary entry has no values!"));
     }
 
-    [Fact] // D6
+    [Fact]
     public void Sigmoid_Synapse()
     {
         double[] values = { 0.0, 1.0, 50.0, -50.0 }, outputs = { 0.5, 0.7311, 1.0, 0.0 };
@@ -263,10 +263,10 @@ public class DataClassTests : DataComponentTest
     }
 }
 
-/// <summary>O1-O7: the other components, run by the engine.</summary>
+/// <summary>The other components, run by the engine.</summary>
 public class OtherComponentTests : DataComponentTest
 {
-    [Fact] // O1
+    [Fact]
     public void CollisionTracker_KeepsLayerZeroObjectsInside()
     {
         var tracker = new GameObject("tracker", typeof(BoxCollider)).AddComponent<CollisionTracker>();
@@ -287,7 +287,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Equal(2, changes);
     }
 
-    [Fact] // O2
+    [Fact]
     public void FieldOfView_FindsUnblockedTargetsInTheCone_AndDirectionsFromAngles()
     {
         var eye = new GameObject("eye").AddComponent<FieldOfViewVisualisation>();
@@ -312,7 +312,7 @@ public class OtherComponentTests : DataComponentTest
         Near(Vector3.right, eye.GetDirectionFromAngle(90, true));
     }
 
-    [Fact] // O3
+    [Fact]
     public void Fps_ReadsSixtyAtSixtyFramesASecond()
     {
         var fps = new GameObject("fps").AddComponent<Fps>();
@@ -320,7 +320,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Equal("60 FPS", fps.GetComponent<UiText>().Text);
     }
 
-    [Fact] // O3: zero, below, or above 60 becomes 60; 1 to 60 is kept.
+    [Fact] // Zero, below, or above 60 becomes 60; 1 to 60 is kept.
     public void FrameRateLimiter_KeepsOneToSixty()
     {
         foreach ((int given, int kept) in new[] { (-1, 60), (0, 60), (1, 1), (60, 60), (61, 60) })
@@ -332,7 +332,7 @@ public class OtherComponentTests : DataComponentTest
         }
     }
 
-    [Fact] // O3
+    [Fact]
     public void KillTimer_DestroysAfterTheDelay()
     {
         var timer = new GameObject("confetti").AddComponent<KillTimer>();
@@ -343,7 +343,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.True(timer == null);
     }
 
-    [Fact] // O3
+    [Fact]
     public void WaitAndDespawn_DespawnsAfterTheWaitOnEachEnable()
     {
         GameObject prefab = Host.NewPrefab("spark");
@@ -361,7 +361,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.False(spark.activeSelf);
     }
 
-    [Fact] // O4: the longer side of the view decides the scale.
+    [Fact] // The longer side of the view decides the scale.
     public void FullscreenSprite_CoversTheOrthographicCamera()
     {
         Camera camera = MainCamera();
@@ -385,7 +385,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Equal((4f, 4f), (tall.transform.localScale.x, tall.transform.localScale.y));
     }
 
-    [Fact] // O5
+    [Fact]
     public void KoreographerEffector_RunsEachEntrysEventsOnItsMarks()
     {
         var tester = new GameObject("tester").AddComponent<Tester>();
@@ -403,7 +403,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.DoesNotContain(Host.Logs, line => line.StartsWith("Error"));
     }
 
-    [Fact] // O6: a block steps by its render size times its scale, a group by its scale.
+    [Fact] // A block steps by its rendered size, a group by its scale.
     public void LevelBlockAndGroup_EditorCloneAndMoveButtons()
     {
         var level = new GameObject("level");
@@ -431,7 +431,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<LevelBlock>(), b => (b.transform.position - Vector3.zero).magnitude < 1e-3f);
     }
 
-    [Fact] // O7
+    [Fact]
     public void MakeStaticRecursively_MarksInactiveChildrenToo()
     {
         var root = new GameObject("root").AddComponent<MakeStaticRecursively>();
@@ -444,7 +444,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.True(root.gameObject.isStatic && child.isStatic && hidden.isStatic);
     }
 
-    [Fact] // O7
+    [Fact]
     public void TriggerLoadScene_ByIndexAfterTheFade_ByName_AndQuit()
     {
         Host.sceneNames.AddRange(new[] { "Menu", "Level" });
@@ -464,7 +464,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.True(loader == null);
     }
 
-    [Fact] // O7: on the chosen events only.
+    [Fact] // On the chosen events only.
     public void DebugLogThis_LogsPlaysAndBreaks()
     {
         AudioMixer mixer = Host.NewAudioMixer("mixer", new[] { "Master", "Master/Music", "Master/Sfx" }, ("Music", 0f), ("Sfx", 0f));
@@ -492,7 +492,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Equal(2, Count("Log: HEY! LISTEN! (navi(Clone))"));
     }
 
-    [Fact] // O7
+    [Fact]
     public void Tester_LogsAndRunsItsEventsOnTheChosenEvents()
     {
         var target = new GameObject("target").AddComponent<MakeStaticRecursively>();
@@ -512,7 +512,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Equal(2, Count("Log: Test"));
     }
 
-    [Fact] // O7
+    [Fact]
     public void DepthOfField_TurnsOnAfterAFrame_AndSetsTheFocusTarget()
     {
         var dof = new GameObject("camera").AddComponent<DepthOfField>();
@@ -525,7 +525,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.Same(focus, dof.GetComponent<FocusPuller>().target);
     }
 
-    [Fact] // O7
+    [Fact]
     public void TestBallSpawnScalar_ScalesTheBall()
     {
         var ball = new GameObject("ball");
@@ -534,7 +534,7 @@ public class OtherComponentTests : DataComponentTest
         Near(Vector3.one * 10, ball.transform.localScale);
     }
 
-    [Fact] // O7: a missing texture gives the first one and an error, the value is kept.
+    [Fact] // A missing texture gives the first one and an error, the value is kept.
     public void Letter_SetValue_ShowsItsOwnLetterTexture()
     {
         var ui = new GameObject("ui").AddComponent<ManagerUi>();
@@ -555,7 +555,7 @@ public class OtherComponentTests : DataComponentTest
         Assert.True(Logged("Error: GetLetter ( target: letter_? ) | no match found"));
     }
 
-    [Fact] // O7: the hooks log only with debugThis.
+    [Fact] // The hooks log only with debugThis.
     public void GridObjectBase_HooksLogWhenDebugging()
     {
         var machine = new GameObject("machine").AddComponent<GridObjectBase>();

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The word-factory game (JOBS.md G1-G14), on the example's own scene, played through its commands.
+/// The word-factory game, on the example's own scene, played through its commands.
 /// </summary>
 public class GameTests : EngineTest
 {
@@ -69,7 +69,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G1_StartBuildsOneBuyButtonPerMachineAndPaysTheIncome()
+    public void StartBuildsOneBuyButtonPerMachineAndPaysTheIncome()
     {
         Assert.Equal("1,100", Money);
         Transform content = s.ui.GetRectTransform("BuildContent");
@@ -82,7 +82,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G2_ModeButtonsSetTheClickModeAndABuyButtonChoosesTheMachine()
+    public void ModeButtonsSetTheClickModeAndABuyButtonChoosesTheMachine()
     {
         RectTransform panel = s.ui.GetRectTransform("BuildSelection");
         Do("press Build", "wait 0.3");
@@ -103,7 +103,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G3_AClickOnFreeFloorTakesTheCostAndRaisesTheMachine()
+    public void AClickOnFreeFloorTakesTheCostAndRaisesTheMachine()
     {
         Do("press Generator", "floor 2 3");
         Near(new Vector3(2f, 0f, 3f), s.highlight.position);
@@ -125,7 +125,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G4_ARotateClickTurnsAMachineAQuarterOnceWhileItTurns()
+    public void ARotateClickTurnsAMachineAQuarterOnceWhileItTurns()
     {
         GameObject belt = Spawn(s.treadmill, 1f, 2f);
         Do("press Rotate", "at 1 0.45 2", "click", "wait 0.1", "click", "wait 0.5");
@@ -135,7 +135,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G5_DeleteModeShowsTheBannerAndDespawnsOneMachine()
+    public void DeleteModeShowsTheBannerAndDespawnsOneMachine()
     {
         GameObject seller = Spawn(s.seller, -1f, 2f);
         GameObject banner = s.ui.GetRectTransform("DeleteMode").gameObject;
@@ -149,7 +149,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G6_AClickedGeneratorOffersTheLettersAndMakesTheChosenOne()
+    public void AClickedGeneratorOffersTheLettersAndMakesTheChosenOne()
     {
         Generator generator = Spawn(s.generator, -2f, 2f).GetComponent<Generator>();
         Host.Run(3.05f);
@@ -180,7 +180,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G7_ATreadmillCarriesWhatLiesOnItAlongItsOwnX()
+    public void ATreadmillCarriesWhatLiesOnItAlongItsOwnX()
     {
         GameObject belt = Spawn(s.treadmill, 0f, 2f);
         Letter letter = Drop('a', new Vector3(0f, 0.75f, 2f));
@@ -199,7 +199,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G8_TheCombinerBuildsTheLongestWordFromTheStoreAndTheLetter()
+    public void TheCombinerBuildsTheLongestWordFromTheStoreAndTheLetter()
     {
         GameObject combiner = Spawn(s.combiner, 0f, 0f);
         Transform pipe = combiner.transform.GetChild(2);
@@ -234,7 +234,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G9_TheSellerPaysAnItemsValueWithARisingPopup()
+    public void TheSellerPaysAnItemsValueWithARisingPopup()
     {
         GameObject seller = Spawn(s.seller, 0f, 0f);
         Word word = LeanPool.Spawn(s.word, new Vector3(-0.6f, 0.75f, 0f), Quaternion.identity, s.dynamic).GetComponent<Word>();
@@ -257,7 +257,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G10_ForceRecoupPaysAThirdAndLeavesAPoof()
+    public void ForceRecoupPaysAThirdAndLeavesAPoof()
     {
         Letter letter = Drop('a', new Vector3(5f, 0.75f, 5f));
         letter.value = 10;
@@ -268,7 +268,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G11_AxesMoveTurnAndZoomTheRigUnlessTheDropdownIsOpen()
+    public void AxesMoveTurnAndZoomTheRigUnlessTheDropdownIsOpen()
     {
         Transform rig = s.player.transform;
         Do("axis Horizontal 1", "wait 0.05");
@@ -287,7 +287,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G12_EscapePausesResumeResumesMainMenuLoadsTheMenu()
+    public void EscapePausesResumeResumesMainMenuLoadsTheMenu()
     {
         Do("key Escape", "wait 0.3");
         Assert.True(s.ui.IsPaused);
@@ -304,7 +304,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G13_SoundsTakeFreeSourcesAndTheMusicLoopsOnItsGroup()
+    public void SoundsTakeFreeSourcesAndTheMusicLoopsOnItsGroup()
     {
         AudioSource[] pool = s.sfx.GetComponentsInChildren<AudioSource>();
         Assert.Equal(6, pool.Length);
@@ -325,7 +325,7 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void G14_DebugAndTestSettingsAreReadFromTheScene()
+    public void DebugAndTestSettingsAreReadFromTheScene()
     {
         WordFactoryScene.Set(s.debug, "logWarningsWithSound", true);
         Assert.True(ManagerDebug.Instance.LogWarningsWithSound);

@@ -31,7 +31,7 @@ public abstract class TweenEngineTest : EngineTest
 
 public class TweenThisTests : TweenEngineTest
 {
-    // T1: each tween waits its delay, runs from the current value to the target along the ease
+    // Each tween waits its delay, runs from the current value to the target along the ease
     // (easeIn gives 0.25 at half time), then calls its completion once.
     [Fact]
     public void EachTweenRunsFromCurrentToTargetAfterDelayAlongEaseThenCompletesOnce()
@@ -93,7 +93,7 @@ public class TweenThisTests : TweenEngineTest
         cases.ForEach(k => Assert.True(done[k.name] == 1, k.name + " completions: " + done[k.name]));
     }
 
-    // T1: what each cancel mode drops (a dropped tween never completes).
+    // What each cancel mode drops (a dropped tween never completes).
     [Fact]
     public void CancelModesDropWhatTheirCommentsSay()
     {
@@ -124,7 +124,7 @@ public class TweenThisTests : TweenEngineTest
         Near(2f, dupe.transform.localPosition.x, "dupe keeps the move");
     }
 
-    // T1: pause, resume, cancel one id or all, IsThisTweening (delayed tweens too), debugTweensOnThis.
+    // Pause, resume, cancel one id or all, IsThisTweening (delayed tweens too), debugTweensOnThis.
     [Fact]
     public void PauseResumeCancelAndReport()
     {
@@ -165,7 +165,7 @@ public class TweenThisTests : TweenEngineTest
         Near(10f, go.transform.localPosition.x, "cancelled");
     }
 
-    // T1: WiggleScaleGrow swells x and back, then y and back, each completion once.
+    // WiggleScaleGrow swells x and back, then y and back, each completion once.
     [Fact]
     public void WiggleScaleGrowSwellsXThenYBackToTheStartScale()
     {
@@ -210,7 +210,7 @@ public class TweenThisTests : TweenEngineTest
 
 public class TweenerTests : TweenEngineTest
 {
-    // T2: onEnabled starts the tween its triggerType picks; the link starts with it; a tweener
+    // onEnabled starts the tween its triggerType picks; the link starts with it; a tweener
     // without onEnabled switches itself off; OnCompleteEvents run when it completes.
     [Fact]
     public void EnabledTweenerStartsItsTweenAndLinkAndRunsItsEventsOnCompletion()
@@ -251,7 +251,7 @@ public class TweenerTests : TweenEngineTest
         Near(0f, group.alpha, "event");
     }
 
-    // T2: loop restarts the tween; SetValuesToThese copies a tweener's set-up and starts it;
+    // Loop restarts the tween; SetValuesToThese copies a tweener's set-up and starts it;
     // destroying a tweener cancels its target's tweens.
     [Fact]
     public void LoopRestartsCopiedValuesRunAndDestroyCancels()
@@ -300,7 +300,7 @@ public class TweenerTests : TweenEngineTest
 
 public class EasesTests : TweenEngineTest
 {
-    // T3: the curves' values, and LogAnimationCurveData logs every key (none for an empty curve).
+    // The curves' values, and LogAnimationCurveData logs every key (none for an empty curve).
     [Fact]
     public void CurvesEvaluateAsTheirCommentsSayAndEveryKeyIsLogged()
     {
@@ -342,7 +342,7 @@ public class EngineHelperTests : TweenEngineTest
         return port;
     }
 
-    // E1: the waits call after their time; a stopped one never does; each target keeps its own
+    // The waits call after their time; a stopped one never does; each target keeps its own
     // list, dropped when its last coroutine stops.
     [Fact]
     public void WaitAndTriggerCallAfterTheWaitAndStopKeepsThePerTargetLists()
@@ -370,7 +370,7 @@ public class EngineHelperTests : TweenEngineTest
         Assert.Equal(1, d);
     }
 
-    // E1: MakeWebRequest hands a served page's text to onDone, or logs the error and calls nothing.
+    // MakeWebRequest hands a served page's text to onDone, or logs the error and calls nothing.
     [Fact]
     public void MakeWebRequestHandsTheTextOnOrLogsTheError()
     {
@@ -401,7 +401,7 @@ public class EngineHelperTests : TweenEngineTest
         Assert.Null(failed);
     }
 
-    // E2: look-ups by id and type (an empty entry is skipped with an error; none: an error, then
+    // Look-ups by id and type (an empty entry is skipped with an error; none: an error, then
     // the typed getter throws); SetUp logs a pause-menu button it can't rewire; IsPointerOverGameObject
     // needs the pointer over UI and a selected UI object.
     [Fact]
@@ -436,7 +436,7 @@ public class EngineHelperTests : TweenEngineTest
         Assert.False(ui.IsPointerOverGameObject);
     }
 
-    // E3: GetTransformByName looks at direct children only (none: null and a log); the manager
+    // GetTransformByName looks at direct children only (none: null and a log); the manager
     // shortcuts of GameObjectBase and SerializableBase give each manager's instance.
     [Fact]
     public void ChildrenByNameAndManagerShortcuts()

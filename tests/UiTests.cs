@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// U1-U11 of shared/JOBS.md: the UI controls built as a scene holds them, driven as the player does
+/// The UI controls built as a scene holds them, driven as the player does
 /// (a click is onClick.Invoke, a pick sets value, typing sets text), stepped through the host.
 /// </summary>
 public class UiTests : EngineTest
@@ -95,7 +95,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U1_ButtonClickRunsItsEventsThenItsChangeEffect()
+    public void ButtonClickRunsItsEventsThenItsChangeEffect()
     {
         UiButton button = Ui("Button").AddComponent<UiButton>();
         button.changeEffectType = UiBase.ChangeEffectTypes.Wiggle;
@@ -111,7 +111,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U1_BlockedTriggerSkipsEventsAndEffect_WiggleOnSelectStillPlays_UnknownEffectLogs()
+    public void BlockedTriggerSkipsEventsAndEffect_WiggleOnSelectStillPlays_UnknownEffectLogs()
     {
         UiButton button = Ui("Button").AddComponent<UiButton>();
         button.blockTrigger = true;
@@ -133,7 +133,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U2_ToggleChangeRunsEventsAndWigglesItsGraphic()
+    public void ToggleChangeRunsEventsAndWigglesItsGraphic()
     {
         UiToggle toggle = Ui("Toggle").AddComponent<UiToggle>();
         GameObject check = Ui("Check", toggle.gameObject);
@@ -175,7 +175,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U3_ToggleGroupTurnsOnOneAndRestylesTheSegments()
+    public void ToggleGroupTurnsOnOneAndRestylesTheSegments()
     {
         UiToggleGroupElement[] e;
         Sprite[] s;
@@ -205,7 +205,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U3_NoMatchingIndexOrValueTurnsEveryToggleOff()
+    public void NoMatchingIndexOrValueTurnsEveryToggleOff()
     {
         UiToggleGroupElement[] e;
         Sprite[] s;
@@ -224,7 +224,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U4_DropdownReplacesOptionsStripsTagsAndRunsEventsOnAPick()
+    public void DropdownReplacesOptionsStripsTagsAndRunsEventsOnAPick()
     {
         UiDropdown dropdown = Ui("Dropdown").AddComponent<UiDropdown>();
         TMP_Dropdown tmp = dropdown.GetComponent<TMP_Dropdown>();
@@ -258,7 +258,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U5_InputFieldCutsToItsLimitAndTweensTheClearButtonWithTheText()
+    public void InputFieldCutsToItsLimitAndTweensTheClearButtonWithTheText()
     {
         LayoutElement clear;
         UiInputField field = Field(5, out clear);
@@ -281,7 +281,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U5_FailingChecksPlayTheInvalidSoundOnceAndRedTheText()
+    public void FailingChecksPlayTheInvalidSoundOnceAndRedTheText()
     {
         ManagerSfx sfx = new GameObject("Sfx").AddComponent<ManagerSfx>();
         sfx.SetAudioMixer(Host.NewAudioMixer("Mixer", new[] { "Master", "Master/Sfx" }, ("Sfx", 0f)));
@@ -315,7 +315,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U6_SliderAndScrollViewRunEvents_ScrollViewGivesEachAxisAPooledScrollbar()
+    public void SliderAndScrollViewRunEvents_ScrollViewGivesEachAxisAPooledScrollbar()
     {
         UiSlider slider = Ui("Slider").AddComponent<UiSlider>();
         Probe slid = Listen(slider);
@@ -346,7 +346,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U7_ScrollbarHiddenUntilMoved_FadesInThenOutAfterTheLastMove()
+    public void ScrollbarHiddenUntilMoved_FadesInThenOutAfterTheLastMove()
     {
         Coroutines();
         UiScrollbar bar = Ui("Bar").AddComponent<UiScrollbar>();
@@ -390,7 +390,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U8_StepperShowsTermAndValue_StepsClampRunEventsAndWiggle()
+    public void StepperShowsTermAndValue_StepsClampRunEventsAndWiggle()
     {
         UiText label;
         UiStepper stepper = Stepper(out label);
@@ -420,7 +420,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U8_SetValuesClamp_AltValuesNeedAFittingIndex_MissingValueIsIndexZero()
+    public void SetValuesClamp_AltValuesNeedAFittingIndex_MissingValueIsIndexZero()
     {
         UiText label;
         UiStepper stepper = Stepper(out label);
@@ -454,7 +454,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U9_ScrollSnapSlidesTheContentToCentreEachPage()
+    public void ScrollSnapSlidesTheContentToCentreEachPage()
     {
         RectTransform content;
         UiScrollSnap snap = Row(out content);
@@ -488,7 +488,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U9_AddedPageJoins_ShrinkSpacesThePages_ResetDespawnsThem()
+    public void AddedPageJoins_ShrinkSpacesThePages_ResetDespawnsThem()
     {
         RectTransform content;
         UiScrollSnap snap = Row(out content);
@@ -533,7 +533,7 @@ public class UiTests : EngineTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void U9_PagesSizedByATargetPlusPaddingAreCentredOnEitherAxis(bool vertical)
+    public void PagesSizedByATargetPlusPaddingAreCentredOnEitherAxis(bool vertical)
     {
         RectTransform content;
         UiScrollSnap snap = Snap(300, 300, vertical, out content);
@@ -573,7 +573,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U10_ImageFaderEndsInactiveAtZeroAndCallsOnce()
+    public void ImageFaderEndsInactiveAtZeroAndCallsOnce()
     {
         UiFader fader = Ui("Fader").AddComponent<UiFader>();
         Image image = fader.gameObject.AddComponent<Image>();
@@ -595,7 +595,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U10_CanvasGroupFaderEndsInactiveAtZero_OnlyTheLatestCallRuns()
+    public void CanvasGroupFaderEndsInactiveAtZero_OnlyTheLatestCallRuns()
     {
         UiFader fader = Ui("Fader").AddComponent<UiFader>();
         CanvasGroup group = fader.gameObject.AddComponent<CanvasGroup>();
@@ -618,7 +618,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U11_LayoutPassSizesGridCellsAndFollowsTargets()
+    public void LayoutPassSizesGridCellsAndFollowsTargets()
     {
         GameObject auto = Ui("Auto", null, 300, 100);
         UiGridLayoutAuto grid = auto.AddComponent<UiGridLayoutAuto>();
@@ -649,7 +649,7 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void U11_DataClassesApplyAndSaveWhatTheyHold()
+    public void DataClassesApplyAndSaveWhatTheyHold()
     {
         RectTransform from = Ui("From").GetComponent<RectTransform>();
         from.anchorMin = Vector2.zero;

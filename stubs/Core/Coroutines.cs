@@ -112,7 +112,7 @@ namespace UnityEngine
             }
         }
 
-        // Frame step 5 (endOfFramePass false) and step 10 (true).
+        // Run by Host.Step after Update (endOfFramePass false) and at the end of the frame (true).
         internal static void ResumeAll(bool endOfFramePass)
         {
             StopDead();
